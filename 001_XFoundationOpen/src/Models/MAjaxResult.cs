@@ -1,0 +1,10 @@
+namespace XFoundationOpen.Models;
+
+public class MAjaxResult
+{
+    /// <summary>
+    /// Typed as object, so reading JSON back gives a JsonElement, not a model type.
+    /// </summary>
+    public object Data { get; set; }
+    public string Message { get; set; }
+}

@@ -1,0 +1,8 @@
+namespace XFoundationOpen.Models;
+
+/// <summary>
+/// 接口无访问权限异常类。
+/// </summary>
+public class MApiUnauthorized : MApiException
+{
+}

@@ -1,0 +1,10 @@
+namespace XFoundationOpen.Models;
+
+public class MApiUnauthorized
+{
+
+    /// <summary>
+    /// Message has no initializer, so it stays null unless the sender sets it.
+    /// </summary>
+    public string Message { get; set; }
+}

@@ -1,0 +1,10 @@
+using System;
+
+namespace XFoundationOpen.Models;
+
+public class MGeneralResult: MApiResponseBase
+{
+    public string Text { get; set; } = string.Empty;
+
+    public DateTime Time { get; set; }
+}

@@ -1,0 +1,14 @@
+namespace XFoundationOpen.Models;
+
+
+public class MLoginRequest
+{
+    public string? Mail { get; set; }
+
+    public string? HashedPassword { get; set; }
+
+    /// <summary>
+    /// CompanyID is a string here, while MLoginTokenRequest uses long.
+    /// </summary>
+    public string? CompanyID { get; set; }
+}

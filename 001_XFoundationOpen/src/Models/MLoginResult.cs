@@ -1,0 +1,21 @@
+namespace XFoundationOpen.Models;
+
+public class MLoginResult:MGeneralResult
+{
+    public bool IsBlocked { get; set; } = false;
+    public int NumFailures { get; set; } = 0;
+    public bool TwoFactorAshentication { get; set; } = false;
+    /// <summary>
+    /// This is null unless a result is attached. Its TwoFactorAshentication is a separate value
+    /// from the one on this class.
+    /// </summary>
+    public MLoginTokenResult? TokenResult { get; set; }
+}
+
+public class MLoginTokenResult
+{
+    public bool Login { get; set; } = false;
+    public bool TwoFactorAshentication { get; set; } = false;
+    public string? Token { get; set; }
+
+}

@@ -1,0 +1,21 @@
+using Microsoft.AspNetCore.Components.Web;
+
+namespace XFoundationOpen.Web
+{
+    public class PageSidebar : XComponent
+    {
+        public PageSidebar()
+        {
+            WasmApp.Instance.PageSizebar = this;
+        }
+
+        public string ActiveMenuID { get; private set; }
+
+        public void SetActiveMenuID(string menuID)
+        {
+            ActiveMenuID = menuID;
+            // Re-renders so the highlighted menu follows the new ID.
+            StateHasChanged();
+        }
+    }
+}

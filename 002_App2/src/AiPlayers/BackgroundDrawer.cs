@@ -1,0 +1,15 @@
+using App2;
+using SkiaSharp;
+namespace AiPlayers
+{
+    // 背板
+    internal class BackgroundDrawer : LineDrawer
+    {
+        static SKColor backgroundColor = new SKColor(169, 181, 93);
+        internal override void Draw(BoardLayout aBoardCanvas)
+        {
+            // Clearing fills the whole canvas, so anything drawn before this is lost.
+            aBoardCanvas.Canvas().Clear(backgroundColor);
+        }
+    }
+}

@@ -1,0 +1,77 @@
+using CChessOpen;
+using App2;
+using CChessOpen.Models;
+using SkiaSharp;
+using System;
+namespace AiPlayers
+{
+    // ---------------------------
+    // 走子标记
+    // ---------------------------
+    internal class LastMoveDrawer : LineDrawer
+    {
+        // ----------------------------
+        // 常量
+        // ----------------------------
+        private const int MarkMargin = 2;       // 标记方框距离棋子格口边界的距离
+        private const int MaxStrokeWidth = 6;       // 标记线条的最大宽度
+
+        struct HighlightState
+        {
+            public LastMoveDrawer Drawer;
+
+            public float ArmLength;    // 标记方框尺寸
+
+            public SKColor Color;  // 颜色
+
+            public float StrokeWidth;    // 线条宽度
+        }
+
+        private void DrawHighlight(BoardLayout aBoardCanvas, MChessPosition aPosition, SKColor aColor)
+        {
+            HighlightState val = new HighlightState()
+            {
+                Drawer = this,
+                Color = aColor
+            };
+
+            SKPoint point = aBoardCanvas.PositionToPoint(aPosition);
+            // Half the smaller cell side, so the box still fits a non-square cell.
+            float MaxSideLeng = Math.Min(aBoardCanvas.CellWidth(), aBoardCanvas.CellHeight()) / 2;
+            // The stroke is a tenth of that half-side, clamped to 2..6. Example: an 80×60 cell
+            // gives half-side 30 and stroke 3; a 200 cell gives 10, clamped to 6.
+            val.StrokeWidth = Math.Max(2, Math.Min(MaxStrokeWidth, MaxSideLeng / 10));
+            CreatePaint(val.Color, val.StrokeWidth, SKPaintStyle.Stroke);
+
+            // Arms are a fifth of the half-side. Example: a half-side of 30 gives arms of 6.
+            val.ArmLength = MaxSideLeng / 5f;
+            // Corners are inset by the stroke width from the box edge, and the direction signs
+            // turn the arms inward.
+            DrawCorner(point.X - MaxSideLeng + val.StrokeWidth, point.Y - MaxSideLeng + val.StrokeWidth, 1, 1, ref val);
+            DrawCorner(point.X + MaxSideLeng - val.StrokeWidth, point.Y - MaxSideLeng + val.StrokeWidth, -1, 1, ref val);
+            DrawCorner(point.X + MaxSideLeng - val.StrokeWidth, point.Y + MaxSideLeng - val.StrokeWidth, -1, -1, ref val);
+            DrawCorner(point.X - MaxSideLeng + val.StrokeWidth, point.Y + MaxSideLeng - val.StrokeWidth, 1, -1, ref val);
+        }
+
+        internal override void Draw(BoardLayout aBoardCanvas)
+        {
+            var move = aBoardCanvas.PendingMove();
+            // Only a valid move with both ends on the board is marked: the From square in yellow,
+            // the To square in blue.
+            if (move.IsVaidMove && move.From.IsOnBoard && move.To.IsOnBoard)
+            {
+                DrawHighlight(aBoardCanvas, move.From, SKColors.Yellow);
+                DrawHighlight(aBoardCanvas, move.To, SKColors.Blue);
+            }
+            
+            // Runs even when nothing was queued, and then paints nothing.
+            FlushLines(aBoardCanvas.Canvas());
+        }
+
+        private void DrawCorner(float x, float y, int dirX, int dirY, ref HighlightState aDrawing)
+        {
+            QueueLine(new LineSegment(x, y, x, y + aDrawing.ArmLength * dirY, aDrawing.Color, aDrawing.StrokeWidth));
+            QueueLine(new LineSegment(x, y, x + aDrawing.ArmLength * dirX, y, aDrawing.Color, aDrawing.StrokeWidth));
+        }
+    }
+}

@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+
+using CChessOpen;
+using CChessOpen.Models;
+
+using CChessShared.ClientCore;
+
+using App2;
+
+namespace AiPlayers;
+
+internal partial class ThinkoutEngine : RandomAiPlayer
+{
+	/// <summary>
+	/// Polls every 10 ms forever; exceptions are swallowed so polling continues.
+	/// </summary>
+	private async void ThinkLoop(Playout pPlayout)
+	{
+		while (true)
+		{
+			await Task.Delay(10);
+
+			try
+			{
+				// sv stays true from enqueue until ThinkOut, keeping one request pending.
+				if (!sv && pPlayout.WaitMoveColor == ((Player)this).GetColor())
+				{
+					sx = new MoveGenerator(pPlayout.GetBoard()).GenerateMoves(((Player)this).GetColor());
+
+					if (sx.Count == 0)
+					{
+						// No legal moves: pass under id 0, which ThinkOut's check matches.
+						sw = 0;
+						MMoveChess _playNoMove = new(((Player)this).GetColor(), EMoveChessType.PassBegin);
+						ThinkOut(sw, [_playNoMove]);
+						continue;
+					}
+
+					sv = true;
+					sw = EngineManager.Instance().EnqueueRequest(GetPlayerType(), GetColor(), this, pPlayout);
+				}
+			}
+			catch
+			{
+			}
+		}
+	}
+
+
+	protected override string ComputeName() => su;
+
+	internal void ThinkOut(int p栈, List<MMoveChess> mRes)
+	{
+		MMoveChess? _mLast = mRes.LastOrDefault();
+
+		// 任务标识匹配
+		if (p栈 == sw && _mLast != null)
+		{
+			if (GetColor() <= EEngineLevel.Rank + 1 && mRes.Count > 0)
+			{
+				// Random-pick chance: 76% at Primary, 50% at Rank, 10% at Rank + 1.
+				int _iRatio = GetColor() == EEngineLevel.Primary ? 76 : GetColor() == EEngineLevel.Rank ? 50 : 10;
+				if (Random.Shared.Next(100) < _iRatio)
+				{
+					// 随机选步
+					_mLast = mRes[Random.Shared.Next(mRes.Count)];
+				}
+			}
+			SubmitMove(_mLast);
+		}
+		else
+		{
+			ss.Fatal("Engine Thinkout Move task ID mismatch!!");
+			A(base.GetColor()); //由主线程接手
+		}
+
+		// 更新标志（中间件）
+		sv = false;
+	}
+
+
+	internal new CChessOpen.ECChessEngineType GetPlayerType() => sy;
+
+	internal new EEngineLevel GetColor() => sz;
+}

@@ -1,0 +1,44 @@
+using AiPlayers;
+using CChessOpen;
+
+namespace App2 {
+    internal partial class EngineSettings {
+        private readonly int mIndex;
+        private ECChessEngineType m_engineType;
+        private List<MoveRecord> mNodes;
+        /// <summary>
+        /// Starts at -1 until EngineLevel is assigned.
+        /// </summary>
+        private EEngineLevel m_engineLevel = (EEngineLevel)(-1);
+
+        public EngineSettings(int index) {
+            mIndex = index;
+        }
+
+        /// <summary>
+        /// Depth returns the index given to the constructor and never changes.
+        /// </summary>
+        public int Depth {
+            get { return mIndex; }
+        }
+        public ECChessEngineType EngineType {
+            get { return m_engineType; }
+            set { m_engineType = value; }
+        }
+        public EEngineLevel EngineLevel {
+            get { return m_engineLevel; }
+            set { m_engineLevel = value; }
+        }
+        public ThinkoutEngine Ruleset {
+            get { return _pikafish; }
+            set { _pikafish = value; }
+        }
+        /// <summary>
+        /// Null until assigned.
+        /// </summary>
+        public List<MoveRecord> Moves {
+            get { return mNodes; }
+            set { mNodes = value; }
+        }
+    }
+}

@@ -1,0 +1,55 @@
+using SkiaSharp;
+using System.Collections.Generic;
+
+namespace App2
+{
+    // 绘图元素
+    internal abstract class LineDrawer
+    {
+        //
+        // 线
+        private List<LineSegment> lines = new();
+
+        /// <summary>
+        /// Each drawer queues lines during Draw and must call FlushLines to paint them.
+        /// </summary>
+        internal abstract void Draw(BoardLayout aBoardCanvas);
+
+        protected void QueueLine(LineSegment aTrunkPiece)
+        {
+            lines.Add(aTrunkPiece);
+        }
+
+        protected void QueueLine(float x0, float y0, float x1, float y1, SKColor aColor, float aWidth)
+        {
+            QueueLine(new LineSegment(x0, y0, x1, y1, aColor, aWidth));
+        }
+
+        // 绘制line
+        protected void FlushLines(SKCanvas canvas)
+        {
+            // Lines paint in queue order, so later lines cover earlier ones.
+            foreach (LineSegment tp in lines)
+            {
+                canvas.DrawLine(tp.GetStartX(), tp.GetStartY(), tp.GetEndX(), tp.GetEndY(), CreatePaint(tp.GetColor(), tp.GetStrokeWidth(), SKPaintStyle.StrokeAndFill));
+            }
+            // The queue is emptied after painting so the next Draw does not repaint the same
+            // lines.
+            lines.Clear();
+        }
+
+        protected SKPaint CreatePaint(SKColor aColor, float aWidth = 1f, SKPaintStyle aStyle = SKPaintStyle.StrokeAndFill)
+        {
+            return new SKPaint()
+            {
+                IsAntialias = true,
+                IsDither = true,
+                StrokeWidth = aWidth,
+                Style = aStyle,
+                StrokeCap = SKStrokeCap.Round,
+                StrokeJoin = SKStrokeJoin.Round,
+                Color = aColor
+            };
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace CChess.UIControls;
+
+public partial class PlayHistory : UserControl
+{
+	public PlayHistory()
+	{
+		// Only loads the markup; its grid declares no children.
+		InitializeComponent();
+	}
+}
