@@ -14,10 +14,23 @@ namespace XFoundationOpen
         /// </summary>
         [Description("未定义")]                      Undefined           = 0,
         [Description("为之平台")]                   BelvoTorPlatform      = 1000,
+        [Description("为之平台服务")]               PlatformService       = 1010,
+        [Description("为之客户端应用")]             ClientApp             = 1020,
         [Description("为之日志系统")]               BelvoTorLog           = 1100,
         [Description("为之MQTT服务系统")]           BelvoTorMqttServer    = 1110,
         [Description("为之消息系统")]               BelvoTorMessagingSystem = 1200,
+        [Description("为之消息应用")]               MessageApp            = 1210,
         [Description("为之邮件系统")]               BelvoTorMailSystem    = 1250,
+        [Description("为之文件应用")]               FileApp               = 1300,
+        [Description("为之工作箱")]                 JobBoxApp             = 1310,
+        [Description("为之办公应用")]               OfficeApp             = 1320,
+        [Description("为之学习应用")]               StudyApp              = 1330,
+        [Description("为之游戏")]                   Game                  = 1340,
+        [Description("为之网盘")]                   MyDisk                = 1350,
+        [Description("为之相机应用")]               CameraApp             = 1360,
+        [Description("为之相册应用")]               AlbumApp              = 1370,
+        [Description("为之Excel中心")]              ExcelCenter           = 1380,
+        [Description("为之多样签名")]               VarietySign           = 1390,
         /// <summary>
         /// Within a block the site takes the round number and its app follows, e.g. ZhuluGoSite
         /// 2100 and ZhuluGo 2110.

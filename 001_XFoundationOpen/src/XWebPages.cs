@@ -77,11 +77,11 @@ namespace XFoundationOpen
             {
                 page = ECommonWebPages.HLogSystemSite;
             }
-            else if (hSystem == EHWaresSystem.LorvotraGoSite)
+            else if (hSystem == EHWaresSystem.ZhuluGoSite)
             {
-                page = ECommonWebPages.LorvotraGoHome;
+                page = ECommonWebPages.ZhuluGoHome;
             }
-            else if (hSystem == EHWaresSystem.LorvotraCChess || hSystem == EHWaresSystem.LorvotraCChessSite)
+            else if (hSystem == EHWaresSystem.ZhuluCChess || hSystem == EHWaresSystem.ZhuluCChessSite)
             {
                 page = ECommonWebPages.CChesHome;
             }

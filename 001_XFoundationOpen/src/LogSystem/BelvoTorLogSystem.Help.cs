@@ -78,12 +78,12 @@ namespace XFoundationOpen.LogSystem
 
         public void Warn(string title, string? description = null, long businessID = 0, string? tag = null)
         {
-            Save(ELogLevel.Warning, title, description, businessID, tag);
+            Save(ELogLevel.Warn, title, description, businessID, tag);
         }
 
         public void Warn(Exception e, string? title = null, long businessID = 0, string? tag = null)
         {
-            Save(ELogLevel.Warning, title ?? e.Message, FormatException(e), businessID, tag);
+            Save(ELogLevel.Warn, title ?? e.Message, FormatException(e), businessID, tag);
         }
 
         public void Error(string title, string? description = null, long businessID = 0, string? tag = null)

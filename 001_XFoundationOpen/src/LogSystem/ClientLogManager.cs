@@ -146,7 +146,7 @@ namespace XFoundationOpen.LogSystem
                         continue;
                     }
 
-                    if (result.Result == EApiResult.Succeeded)
+                    if (result.Result == EApiResult.Success)
                     {
                         break;
                     }

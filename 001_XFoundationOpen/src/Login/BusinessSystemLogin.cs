@@ -47,7 +47,7 @@ namespace XFoundationOpen.Login
                 // code.
                 var saltResult = (await apiClient.GetAsync<MGetSaltResult>("GetLoginSalt", $"systemCode={systemCode}"));
                 // A null reply counts as failure and is reported as NullResult.
-                if (saltResult?.Result != EApiResult.Succeeded)
+                if (saltResult?.Result != EApiResult.Success)
                 {
                     ErrorMessage = $"Failed to get login salt:{saltResult?.Result ?? EApiResult.NullResult}, description: {saltResult?.ErrorDescription}";
                     return false;
@@ -63,7 +63,7 @@ namespace XFoundationOpen.Login
                 };
 
                 var loginResult = await apiClient.PostAsync<MLoginResult>("login", loginContent);
-                if (loginResult?.Result != EApiResult.Succeeded)
+                if (loginResult?.Result != EApiResult.Success)
                 {
                     ErrorMessage = $"Login failed: {loginResult?.Result ?? EApiResult.NullResult}, description: {loginResult?.ErrorDescription}";
                     return false;

@@ -5,7 +5,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 帳號基礎資訊的資料模型類別。
 /// </summary>
-public class MAccount
+public partial class MAccount
 {
     /// <summary>
     /// 帳號ID。

@@ -4,7 +4,7 @@ using System.Text.Json.Serialization;
 
 namespace XFoundationOpen.Models;
 
-public class MAccount
+public partial class MAccount
 {
     /// <summary>
     /// Selectable, Editable and Cancelable hold UI state only. JsonIgnore keeps them out of JSON,

@@ -3,7 +3,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// Ajax结果类。
 /// </summary>
-public class MAjaxResult : MApiResponseBase
+public partial class MAjaxResult : MApiResponseBase
 {
     /// <summary>
     /// 反向伪造请求令牌。

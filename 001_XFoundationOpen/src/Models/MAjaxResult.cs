@@ -1,6 +1,6 @@
 namespace XFoundationOpen.Models;
 
-public class MAjaxResult
+public partial class MAjaxResult
 {
     /// <summary>
     /// Typed as object, so reading JSON back gives a JsonElement, not a model type.

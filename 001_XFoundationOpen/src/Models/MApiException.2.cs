@@ -5,7 +5,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// Api接口异常类。
 /// </summary>
-public class MApiException : MApiResponseBase
+public partial class MApiException : MApiResponseBase
 {
     public string? ExceptionType { get; set; }
     public string? ExceptionMessage { get; set; }

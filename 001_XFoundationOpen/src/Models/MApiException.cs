@@ -1,6 +1,6 @@
 namespace XFoundationOpen.Models;
 
-public class MApiException
+public partial class MApiException
 {
     /// <summary>
     /// Message has no initializer, so it stays null unless the sender sets it.

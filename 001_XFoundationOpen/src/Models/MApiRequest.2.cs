@@ -6,7 +6,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// Api请求。
 /// </summary>
-public class MApiRequest
+public partial class MApiRequest
 {
     /// <summary>
     /// 构造函数。

@@ -7,30 +7,13 @@ using System.Text.Json.Serialization;
 
 namespace XFoundationOpen.Models;
 
-public class MApiRequest
+public partial class MApiRequest
 {
 #if DEBUG
     const string ApiToken = "<DEBUG_API_TOKEN>";
 #else
     const string ApiToken = "<API_TOKEN>";
 #endif
-
-    public MApiRequest()
-    {
-    }
-
-    public MApiRequest(string token, object[] values)
-    {
-        Timestamp = $"{DateTime.Now:yyyyMMddHHmmssffff}";
-        Values = values;
-        Timestamp = $"{DateTime.Now:yyyyMMddHHmmssffff}";
-        var bin = string.Concat(token.Reverse());
-        var ios = Values.Select(itm => $"{itm}").ToList();
-        ios.Add(ApiToken);
-        ios.Add(Timestamp);
-        ios.Add(bin);
-        Hash = pw(ios);
-    }
 
     static string pw(IEnumerable<string>? input)
     {
@@ -98,7 +81,7 @@ public class MApiRequest
     public string Hash { get; set; }
 }
 
-public class MLoginTokenRequest
+public partial class MLoginTokenRequest
 {
     public long CompanyID { get; set; }
 

@@ -3,6 +3,6 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 接口无访问权限异常类。
 /// </summary>
-public class MApiUnauthorized : MApiException
+public partial class MApiUnauthorized : MApiException
 {
 }

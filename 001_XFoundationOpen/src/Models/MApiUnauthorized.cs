@@ -1,10 +1,5 @@
 namespace XFoundationOpen.Models;
 
-public class MApiUnauthorized
+public partial class MApiUnauthorized
 {
-
-    /// <summary>
-    /// Message has no initializer, so it stays null unless the sender sets it.
-    /// </summary>
-    public string Message { get; set; }
 }

@@ -3,7 +3,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 公司模型类。对应实体类CompanyService。
 /// </summary>
-public class MCompany
+public partial class MCompany
 {
     /// <summary>
     /// 登录公司的ID。实体对应字段:CompanyID.

@@ -9,7 +9,7 @@ namespace XFoundationOpen.Models;
 /// </summary>
 
 
-public class MCompany
+public partial class MCompany
 {
     /// <summary>
     /// These three UI flags are JsonIgnore, so they never travel in JSON and are true again after

@@ -6,7 +6,7 @@ using XFoundationOpen.BelvoTorTalk;
 
 namespace XFoundationOpen.Models;
 
-public class MDownloadFile
+public partial class MDownloadFile
 {
     public string Filename { get; set; } = string.Empty;
     public string Version { get; set; } = string.Empty;

@@ -8,7 +8,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// ダウンロードログ
 /// </summary>
-public class MDownloadFile 
+public partial class MDownloadFile 
 {
     /// <summary>
     /// These UI flags are JsonIgnore and reset to true after deserialization.

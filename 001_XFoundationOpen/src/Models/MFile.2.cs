@@ -5,7 +5,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 档案资料的模型类。对应实体类File
 /// </summary>
-public class MFile : MModelBase
+public partial class MFile : MModelBase
 {
     /// <summary>
     /// 档案归类ID。对应实体字段：OwnerCategoryID

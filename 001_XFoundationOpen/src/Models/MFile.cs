@@ -11,7 +11,7 @@ namespace XFoundationOpen.Models;
 /// TstampLogDownload is a non-nullable DateTime, so a file with no recorded download holds
 /// DateTime.MinValue, not null. FileSize and DownLoadCount are 0 until set.
 /// </summary>
-public class MFile
+public partial class MFile
 {
     #region UIStates
     /// <summary>
@@ -33,11 +33,6 @@ public class MFile
     public bool Cancelable { get; set; } = true;
     #endregion
 
-    /// <summary>
-    /// ファイル管理テーブルのID
-    /// </summary>
-    [Display(Name = "ファイル管理ID")]
-    public long ID { get; set; }
 
     /// <summary>
     /// ファイル名

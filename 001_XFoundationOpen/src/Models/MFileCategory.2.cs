@@ -3,7 +3,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 档案类别。
 /// </summary>
-public class MFileCategory : MModelBase
+public partial class MFileCategory : MModelBase
 {
     /// <summary>
     /// 上层档案类别。

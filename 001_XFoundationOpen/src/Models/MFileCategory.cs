@@ -7,7 +7,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// AccountName travels alongside AccountID. Nothing in this class keeps the two in step.
 /// </summary>
-public class MFileCategory
+public partial class MFileCategory
 {
     /// <summary>
     /// These UI flags are JsonIgnore, so they are true after every deserialization.
@@ -21,10 +21,6 @@ public class MFileCategory
     [JsonIgnore]
     public bool Cancelable { get; set; } = true;
 
-    /// <summary>
-    /// ファイルカテゴリーテーブルのID
-    /// </summary>
-    public long ID { get; set; }
 
     /// <summary>
     /// カテゴリー

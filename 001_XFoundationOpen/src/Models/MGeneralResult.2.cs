@@ -2,7 +2,7 @@ using System;
 
 namespace XFoundationOpen.Models;
 
-public class MGeneralResult: MApiResponseBase
+public partial class MGeneralResult: MApiResponseBase
 {
     public string Text { get; set; } = string.Empty;
 

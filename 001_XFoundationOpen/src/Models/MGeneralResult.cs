@@ -1,6 +1,6 @@
 namespace XFoundationOpen.Models;
 
-public class MGeneralResult
+public partial class MGeneralResult
 {
     /// <summary>
     /// Success defaults to true, so a result counts as a success unless something sets it false.

@@ -1,8 +1,7 @@
 namespace XFoundationOpen.Models;
 
-public class MGetSaltResult : MResultBase
+public partial class MGetSaltResult : MResultBase
 {
-    public string? Salt { get; set; }
     public string? DynamicSalt { get; set; }
     public int LifeInSeconds { get; set; }
     public string? ServerName { get; set; }

@@ -1,6 +1,6 @@
 namespace XFoundationOpen.Models;
 
-public class MGetSaltResult
+public partial class MGetSaltResult
 {
     /// <summary>
     /// 処理完了したか

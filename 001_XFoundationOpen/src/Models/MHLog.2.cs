@@ -6,7 +6,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 履歷模型類別。
 /// </summary>
-public class MHLog : MModelBase
+public partial class MHLog : MModelBase
 {
     /// <summary>
     /// 機器名稱。

@@ -4,7 +4,7 @@ using System.Text.Json.Serialization;
 
 namespace XFoundationOpen.Models;
 
-public class MHLog
+public partial class MHLog
 {
     /// <summary>
     /// These UI flags are JsonIgnore, so they never travel in JSON and reset to true.
@@ -15,8 +15,6 @@ public class MHLog
     public bool Editable { get; set; } = true;
     [JsonIgnore]
     public bool Cancelable { get; set; } = true;
-
-    public long ID { get; set; }
 
     public DateTime TimeLog { get; set; }
 

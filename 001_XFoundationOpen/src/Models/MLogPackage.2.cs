@@ -6,7 +6,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 履历资料封装模型类。
 /// </summary>
-public class MLogPackage : MModelBase
+public partial class MLogPackage : MModelBase
 {
     /// <summary>
     /// 商业系统ID。

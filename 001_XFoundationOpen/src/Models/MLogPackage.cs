@@ -8,7 +8,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// プログラム稼動管理テーブル
 /// </summary>
-public class MLogPackage
+public partial class MLogPackage
 {
     /// <summary>
     /// Selectable, Editable and Cancelable are JsonIgnore. They are never sent or read and are true
@@ -27,11 +27,6 @@ public class MLogPackage
     /// </summary>
     [JsonIgnore]
     public bool Cancelable { get; set; } = true;
-    /// <summary>
-    /// ログ管理ID
-    /// </summary>
-    [Display(Name = "ログ管理ID")]
-    public long ID { get; set; } = 0;
 
     /// <summary>
     /// 作成日時

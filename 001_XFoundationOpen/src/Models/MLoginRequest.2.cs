@@ -3,7 +3,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 一般登录请求发为MApiRequest的ClassMethodName设为SystemCode所使用的嵌入参数。
 /// </summary>
-public class MLoginRequest : MModelBase
+public partial class MLoginRequest : MModelBase
 {
     /// <summary>
     /// 待连接的系统软件代码。

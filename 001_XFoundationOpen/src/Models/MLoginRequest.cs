@@ -1,7 +1,7 @@
 namespace XFoundationOpen.Models;
 
 
-public class MLoginRequest
+public partial class MLoginRequest
 {
     public string? Mail { get; set; }
 

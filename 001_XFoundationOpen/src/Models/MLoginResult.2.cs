@@ -5,7 +5,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 一般登录的返回结果。
 /// </summary>
-public class MLoginResult : MResultBase
+public partial class MLoginResult : MResultBase
 {
     /// <summary>
     /// 对应的公司Model。

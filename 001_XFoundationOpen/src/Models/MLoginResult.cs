@@ -1,6 +1,6 @@
 namespace XFoundationOpen.Models;
 
-public class MLoginResult:MGeneralResult
+public partial class MLoginResult
 {
     public bool IsBlocked { get; set; } = false;
     public int NumFailures { get; set; } = 0;
@@ -12,7 +12,7 @@ public class MLoginResult:MGeneralResult
     public MLoginTokenResult? TokenResult { get; set; }
 }
 
-public class MLoginTokenResult
+public partial class MLoginTokenResult
 {
     public bool Login { get; set; } = false;
     public bool TwoFactorAshentication { get; set; } = false;

@@ -4,7 +4,7 @@ namespace XFoundationOpen.Models;
 /// 用于本系统的安全登录模型。它应该只用在前端系统，让该系统获取远程密钥用，获取之后再放到MLoginRequest进行登录用。
 /// 取得LoginToken时的Model类。
 /// </summary>
-public class MLoginTokenRequest
+public partial class MLoginTokenRequest
 {
     /// <summary>
     /// 系统类型。

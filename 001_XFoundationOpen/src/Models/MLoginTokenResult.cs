@@ -3,7 +3,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 取得LoginToken时的返回Model。
 /// </summary>
-public class MLoginTokenResult : MAjaxResult
+public partial class MLoginTokenResult : MAjaxResult
 {
     /// <summary>
     /// 一次性反向伪造请求令牌。用于在登录时的校验输入。

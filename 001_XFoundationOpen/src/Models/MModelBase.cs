@@ -6,7 +6,7 @@ namespace XFoundationOpen.Models
     ///<summary>
     ///Represents the base model
     ///</summary>
-    public class MModelBase
+    public partial class MModelBase
     {
         ///<summary>
         ///Gets or sets ID number

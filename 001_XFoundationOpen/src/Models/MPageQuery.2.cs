@@ -6,7 +6,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 资料分页查询请求模型类。
 /// </summary>
-public class MPageQuery
+public partial class MPageQuery
 {
     /// <summary>
     /// 读取资料的起始页面。从0开始。

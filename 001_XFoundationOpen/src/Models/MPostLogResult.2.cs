@@ -3,7 +3,7 @@ namespace XFoundationOpen.Models;
 /// <summary>
 /// 提交履歷的返回結果Model。
 /// </summary>
-public class MPostLogResult : MResultBase
+public partial class MPostLogResult : MResultBase
 {
     /// <summary>
     /// 成功保存的資料項。

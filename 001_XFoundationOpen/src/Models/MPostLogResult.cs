@@ -2,9 +2,9 @@ namespace XFoundationOpen.Models;
 
 
 /// <summary>
-/// This class has no properties, so it serializes as an empty JSON object.
+/// The log upload's reply; its members stand in MPostLogResult.2.cs.
 /// </summary>
-public class MPostLogResult
+public partial class MPostLogResult
 {
 
 }

@@ -5,7 +5,7 @@ using XFoundationOpen.BelvoTorTalk;
 
 namespace XFoundationOpen.Models;
 
-public class MProgramStatus
+public partial class MProgramStatus
 {
     /// <summary>
     /// 程序所属系统代码。

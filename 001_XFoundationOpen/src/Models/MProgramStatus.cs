@@ -7,7 +7,7 @@ using System.Xml.Serialization;
 
 namespace XFoundationOpen.Models;
 
-public class MProgramStatus
+public partial class MProgramStatus
 {
     /// <summary>
     /// These UI flags are JsonIgnore, so JSON never carries them and each deserialized item starts

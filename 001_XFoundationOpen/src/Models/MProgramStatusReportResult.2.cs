@@ -1,6 +1,6 @@
 namespace XFoundationOpen.Models;
 
-public class MProgramStatusReportResult:MModelBase
+public partial class MProgramStatusReportResult:MModelBase
 {
     /// <summary>
     /// 成功与否。

@@ -1,8 +1,8 @@
 namespace XFoundationOpen.Models;
 
 /// <summary>
-/// This type adds nothing to MGeneralResult, so Success defaults to true here too.
+/// The program status report's reply; its members stand in MProgramStatusReportResult.2.cs.
 /// </summary>
-public class MProgramStatusReportResult : MGeneralResult
+public partial class MProgramStatusReportResult
 {
 }
