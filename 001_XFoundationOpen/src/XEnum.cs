@@ -137,6 +137,10 @@ public static class XEnum
         var enumDic = ToDictionaryExclude<T>();
         foreach (var key in enumDic.Keys)
         {
+            if (onlyValues is { Length: > 0 } && !onlyValues.Any(v => v.ToLong() == key.ToLong()))
+            {
+                continue;
+            }
             list.Add(new MEnumItem<T>()
             {
                 Value = (T)Convert.ChangeType(key, typeof(T)),

@@ -42,13 +42,13 @@ public static class XModel
                     var year = date?.Year;
                     // A DateTime property never reads back as null, so this check always passes.
                     // Any date in or before the DbNullDate year, including default(DateTime), is
-                    // replaced with DbNullDate. Only later years are kept.
+                    // replaced with DbNullDateTime. Only later years are kept.
                     if (year > XTime.DbNullDate.Year)
                     {
                         continue;
                     }
                 }
-                p.SetValue(o, XTime.DbNullDate);
+                p.SetValue(o, XTime.DbNullDateTime);
             }
         }
         return o;

@@ -245,6 +245,7 @@ public class XString
                 {
                     queryString = "&" + queryString;
                 }
+                queryString = temp.Query + queryString;
             }
             return new Uri(temp, queryString);
         } 
