@@ -9,7 +9,7 @@ namespace AiPlayers
         internal override void Draw(BoardLayout aBoardCanvas)
         {
             // Clearing fills the whole canvas, so anything drawn before this is lost.
-            aBoardCanvas.Canvas().Clear(backgroundColor);
+            aBoardCanvas.Canvas.Clear(backgroundColor);
         }
     }
 }

@@ -37,7 +37,7 @@ namespace AiPlayers
 
             SKPoint point = aBoardCanvas.PositionToPoint(aPosition);
             // Half the smaller cell side, so the box still fits a non-square cell.
-            float MaxSideLeng = Math.Min(aBoardCanvas.CellWidth(), aBoardCanvas.CellHeight()) / 2;
+            float MaxSideLeng = Math.Min(aBoardCanvas.CellWidth, aBoardCanvas.CellHeight) / 2;
             // The stroke is a tenth of that half-side, clamped to 2..6. Example: an 80×60 cell
             // gives half-side 30 and stroke 3; a 200 cell gives 10, clamped to 6.
             val.StrokeWidth = Math.Max(2, Math.Min(MaxStrokeWidth, MaxSideLeng / 10));
@@ -55,7 +55,7 @@ namespace AiPlayers
 
         internal override void Draw(BoardLayout aBoardCanvas)
         {
-            var move = aBoardCanvas.PendingMove();
+            var move = aBoardCanvas.PendingMove;
             // Only a valid move with both ends on the board is marked: the From square in yellow,
             // the To square in blue.
             if (move.IsVaidMove && move.From.IsOnBoard && move.To.IsOnBoard)
@@ -65,7 +65,7 @@ namespace AiPlayers
             }
             
             // Runs even when nothing was queued, and then paints nothing.
-            FlushLines(aBoardCanvas.Canvas());
+            FlushLines(aBoardCanvas.Canvas);
         }
 
         private void DrawCorner(float x, float y, int dirX, int dirY, ref HighlightState aDrawing)

@@ -23,7 +23,7 @@ namespace AiPlayers
                 return list[random.Next(list.Count)];
             }
             // Resigns when there are no legal moves.
-            return new CChessOpen.Models.MMoveChess(playout.WaitMoveColor, CChessOpen.EMoveChessType.Resign);
+            return new CChessOpen.Models.MMoveChess(playout.WaitMoveColor, CChessOpen.EMoveChessType.giveUp);
         }
     }
 }

@@ -10,10 +10,41 @@ using CChessShared.ClientCore;
 
 using App2;
 
+using XFoundationOpen;
+using XFoundationOpen.LogSystem;
+
 namespace AiPlayers;
 
 internal partial class ThinkoutEngine : RandomAiPlayer
 {
+	private readonly XLog ss = new(typeof(ThinkoutEngine));
+
+	/// <summary>
+	/// The engine type and level that GetPlayerType and GetColor hand to the engine manager.
+	/// </summary>
+	private readonly ECChessEngineType sy;
+	private readonly EEngineLevel sz;
+
+	private readonly string su;
+
+	/// <summary>
+	/// sv: a request is pending; sw: its id; sx: the legal moves when it was made.
+	/// </summary>
+	private bool sv;
+	private int sw;
+	private List<MMoveChess> sx = [];
+
+	public ThinkoutEngine(ECChessEngineType engineType, EEngineLevel level, Playout playout, EChessColor color) : base(EPlayerType.Engine, playout, color)
+	{
+		sy = engineType;
+		sz = level;
+		su = "计算机 (" + level.GetText() + ")";
+		// The loop runs on a pool thread, so a game started from the UI thread does not poll on it.
+		Task.Run(() => ThinkLoop(playout));
+	}
+
+	private void A(MMoveChess move) => SubmitMove(move);
+
 	/// <summary>
 	/// Polls every 10 ms forever; exceptions are swallowed so polling continues.
 	/// </summary>
@@ -34,13 +65,13 @@ internal partial class ThinkoutEngine : RandomAiPlayer
 					{
 						// No legal moves: pass under id 0, which ThinkOut's check matches.
 						sw = 0;
-						MMoveChess _playNoMove = new(((Player)this).GetColor(), EMoveChessType.PassBegin);
+						MMoveChess _playNoMove = new(((Player)this).GetColor(), EMoveChessType.giveUp);
 						ThinkOut(sw, [_playNoMove]);
 						continue;
 					}
 
 					sv = true;
-					sw = EngineManager.Instance().EnqueueRequest(GetPlayerType(), GetColor(), this, pPlayout);
+					sw = EngineManager.Instance.EnqueueRequest(GetPlayerType(), GetColor(), this, pPlayout);
 				}
 			}
 			catch
@@ -61,8 +92,8 @@ internal partial class ThinkoutEngine : RandomAiPlayer
 		{
 			if (GetColor() <= EEngineLevel.Rank + 1 && mRes.Count > 0)
 			{
-				// Random-pick chance: 76% at Primary, 50% at Rank, 10% at Rank + 1.
-				int _iRatio = GetColor() == EEngineLevel.Primary ? 76 : GetColor() == EEngineLevel.Rank ? 50 : 10;
+				// Random-pick chance: 76% at Unknown, 50% at Rank, 10% at Rank + 1.
+				int _iRatio = GetColor() == EEngineLevel.Unknown ? 76 : GetColor() == EEngineLevel.Rank ? 50 : 10;
 				if (Random.Shared.Next(100) < _iRatio)
 				{
 					// 随机选步

@@ -106,18 +106,18 @@ namespace AiPlayers
 			try
 			{
 				ThinkoutEngine engine = this.settings.Ruleset;
-				new MMoveChess(engine.GetColor(), EMoveChessType.endEvaluate);
+				new MMoveChess(((Player)engine).GetColor(), EMoveChessType.endEvaluate);
 				if (found)
 				{
 					this.log.Infor("Got best move: " + move, null, 0L, null);
 					move = move.ToLower();
 					if (move == "draw")
 					{
-						new MMoveChess(engine.GetColor(), EMoveChessType.draw);
+						new MMoveChess(((Player)engine).GetColor(), EMoveChessType.draw);
 					}
 					else if (move == "resign")
 					{
-						new MMoveChess(engine.GetColor(), EMoveChessType.giveUp);
+						new MMoveChess(((Player)engine).GetColor(), EMoveChessType.giveUp);
 					}
 					else
 					{
@@ -127,7 +127,7 @@ namespace AiPlayers
 				else
 				{
 					this.log.Infor("No best move", null, 0L, null);
-					new MMoveChess(engine.GetColor(), EMoveChessType.cannotMove);
+					new MMoveChess(((Player)engine).GetColor(), EMoveChessType.cannotMove);
 				}
 				this.settings.Ruleset.ThinkOut(this.settings.Depth, this.candidateMoves);
 			}
@@ -147,7 +147,7 @@ namespace AiPlayers
 			{
 				MChessPosition from = new MChessPosition(move.Substring(0, 2));
 				MChessPosition to = new MChessPosition(move.Substring(2, 2));
-				MMoveChess candidate = new MMoveChess(this.settings.Ruleset.GetColor(), from, to);
+				MMoveChess candidate = new MMoveChess(((Player)this.settings.Ruleset).GetColor(), from, to);
 				if (!this.candidateMoves.Exists(existing => existing == candidate))
 				{
 					this.candidateMoves.Add(candidate);

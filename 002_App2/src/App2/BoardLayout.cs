@@ -205,7 +205,7 @@ namespace App2
 		/// <summary>
 		/// Starts as a red "none" move, so the property is not null before a move is set.
 		/// </summary>
-		private MMoveChess pendingMove = new MMoveChess(EChessColor.red, EMoveChessType.none);
+		private MMoveChess pendingMove = new MMoveChess(EChessColor.Red, EMoveChessType.none);
 
 		private EBoardOrientation orientation;
 

@@ -6,6 +6,7 @@ namespace App2 {
         private readonly int mIndex;
         private ECChessEngineType m_engineType;
         private List<MoveRecord> mNodes;
+        private ThinkoutEngine _pikafish;
         /// <summary>
         /// Starts at -1 until EngineLevel is assigned.
         /// </summary>

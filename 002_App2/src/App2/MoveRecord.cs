@@ -1,3 +1,4 @@
+using CChessOpen;
 using CChessOpen.Models;
 
 namespace App2

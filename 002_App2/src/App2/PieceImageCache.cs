@@ -51,31 +51,31 @@ namespace App2
             EBoardImageType imageType;
             // Red and black pieces of the same kind share one image type; the color is taken from
             // the piece type.
-            if (aPieceType == EPieceType.RedKing || aPieceType == EPieceType.BlackKing)
+            if (aPieceType == EPieceType.Red_King || aPieceType == EPieceType.Black_King)
             {
                 imageType = EBoardImageType.King;
             }
-            else if (aPieceType == EPieceType.RedAdvisor || aPieceType == EPieceType.BlackAdvisor)
+            else if (aPieceType == EPieceType.Red_Advisors || aPieceType == EPieceType.Black_Advisors)
             {
                 imageType = EBoardImageType.Advisor;
             }
-            else if (aPieceType == EPieceType.RedBishop || aPieceType == EPieceType.BlackBishop)
+            else if (aPieceType == EPieceType.Red_Bishop || aPieceType == EPieceType.Black_Bishop)
             {
                 imageType = EBoardImageType.Bishop;
             }
-            else if (aPieceType == EPieceType.RedKnight || aPieceType == EPieceType.BlackKnight)
+            else if (aPieceType == EPieceType.Red_Knight || aPieceType == EPieceType.Black_Knight)
             {
                 imageType = EBoardImageType.Knight;
             }
-            else if (aPieceType == EPieceType.RedRook || aPieceType == EPieceType.BlackRook)
+            else if (aPieceType == EPieceType.Red_Rook || aPieceType == EPieceType.Black_Rook)
             {
                 imageType = EBoardImageType.Rook;
             }
-            else if (aPieceType == EPieceType.RedCannon || aPieceType == EPieceType.BlackCannon)
+            else if (aPieceType == EPieceType.Red_Cannon || aPieceType == EPieceType.Black_Cannon)
             {
                 imageType = EBoardImageType.Cannon;
             }
-            else if (aPieceType == EPieceType.RedPawn || aPieceType == EPieceType.BlackPawn)
+            else if (aPieceType == EPieceType.Red_Pawn || aPieceType == EPieceType.Black_Pawn)
             {
                 imageType = EBoardImageType.Pawn;
             }

@@ -33,10 +33,10 @@ namespace App2
             return new MNewGame()
             {
                 RedIsHuman = true,
-                RedEngineType = ECChessEngineType.Net,
+                RedEngineType = ECChessEngineType.Unknown,
                 RedEngineLevel = (EEngineLevel)(-1),
                 BlackIsHuman = false,
-                BlackEngineType = ECChessEngineType.ElephantEye,
+                BlackEngineType = ECChessEngineType.elephant_eye,
                 BlackEngineLevel = (EEngineLevel)(-1),
                 HandicapType = EHandicapType.None,
                 UndoMode = EUndoMode.RoundAndHalf,

@@ -15,7 +15,7 @@ public partial class Header : UserControl
 		InitializeComponent();
 
 		// 更新提示信息
-		_ = XEnum.ToDictionary(CChessOpen.EUICommand.Settings);
+		_ = XEnum.ToDictionary(CChessOpen.EUICommand.Setup);
 		// Only Image children with a Tag that parses as an EUICommand get a tooltip.
 		foreach (object _item in ButtonPanel.Children)
 		{
