@@ -175,6 +175,7 @@ namespace AiPlayers
 		{
 			if (output.Kind == SearchStage.Done)
 			{
+				output.TakeLine();
 				return;
 			}
 			string text = output.TakeLine();
