@@ -5,7 +5,19 @@ using XFoundationOpen.Models;
 
 namespace XFoundationOpen
 {
+    //
+    // Client側で使用されるObjectのSource生成型
+    //
+    // Objectを追加するときにここにも追加する
+    //  AOT動作の検証方法
+    //    TestAOTで、[JsonSerializable(typeof(T))]の記述が
+    //    必要なtypeの型宣言を[JsonSerializable(typeof(T))]の形で記述して強制的な動作検査を行う
+    //    ここに追加すればなくても検査動作は動く
+    //
     // define serializable types
+    /// <summary>
+    /// JSON源代码生成上下文，用于高效且对 Trim 友好的 JSON 序列化和反序列化
+    /// </summary>
     [JsonSerializable(typeof(MAccount))]
     [JsonSerializable(typeof(MAjaxResult))]
     [JsonSerializable(typeof(MApiException))]
