@@ -1,0 +1,46 @@
+using Microsoft.AspNetCore.Builder;
+using PlatformServer;
+using Xunit;
+
+namespace Tests.Server;
+
+/// <summary>The platform stand-in, hosted in the test process on a free loopback port.</summary>
+sealed class StandIn : IAsyncDisposable
+{
+    public const string System = "CChessTest", Password = "secret";
+
+    readonly WebApplication app;
+
+    StandIn(WebApplication app)
+    {
+        this.app = app;
+        Platform = app.Services.GetService(typeof(Platform)) as Platform ?? throw new InvalidOperationException();
+    }
+
+    public Platform Platform { get; }
+
+    public string Address => app.Urls.Single() + "/";
+
+    public static async Task<StandIn> StartAsync()
+    {
+        var app = Program.Build(["http://127.0.0.1:0", $"{System}={Password}"]);
+        await app.StartAsync(TestContext.Current.CancellationToken);
+        return new StandIn(app);
+    }
+
+    /// <summary>Waits until the server holds a log with this title.</summary>
+    public async Task<bool> WaitForLog(string title)
+    {
+        for (var i = 0; i < 300 && !Platform.Logs.Any(l => l.Log.Title == title); i++)
+        {
+            await Task.Delay(100);
+        }
+        return Platform.Logs.Any(l => l.Log.Title == title);
+    }
+
+    public async ValueTask DisposeAsync()
+    {
+        await app.StopAsync();
+        await app.DisposeAsync();
+    }
+}
