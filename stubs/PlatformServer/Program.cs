@@ -1,10 +1,14 @@
 // Stand-in for the maker's platform server, which can't be had here: a small ASP.NET Core program
-// that answers only the routes XFoundationOpen calls (business-system login, log upload), in the
-// library's own wire format (its models and XJsContext). Accounts are given on the command line:
+// that answers only the routes XFoundationOpen calls (business-system login, log upload, and the
+// typed RPC route of its ILoginApi), in the library's own wire format (its models and XJsContext,
+// and for RPC its DApiRequest/DApiResponse). Accounts are given on the command line:
 //     dotnet PlatformServer.dll http://127.0.0.1:5080 SystemCode=password [SystemCode=password ...]
 using System.Collections.Concurrent;
 using System.Security.Cryptography;
+using System.Text.Json;
 using XFoundationOpen;
+using XFoundationOpen.BelvoTorTalk.Dto;
+using XFoundationOpen.Login;
 using XFoundationOpen.LogSystem;
 using XFoundationOpen.Models;
 using XFoundationOpen.Security;
@@ -29,6 +33,12 @@ public static class Program
             Reply(platform.Login(await Read<MLoginRequest>(request))));
         app.MapPost("/api2025/log/PostLogs", async (HttpRequest request, Platform platform) =>
             Reply(platform.PostLogs(request.Headers["HWARESSESSIONID"].ToString(), await Read<MLogPackage>(request))));
+        app.MapPost("/_XFoundation/BelvoTorTalkApi/Call", async (HttpRequest request, Platform platform) =>
+        {
+            using var reader = new StreamReader(request.Body);
+            var call = XJson.ToObject<DApiRequest>(await reader.ReadToEndAsync()) ?? new DApiRequest();
+            return Results.Content(XJson.ToJson(await platform.Call(call)), "application/json");
+        });
         app.Lifetime.ApplicationStarted.Register(() => Console.WriteLine($"PlatformServer listening on {string.Join(", ", app.Urls)}"));
         return app;
     }
@@ -43,7 +53,7 @@ public static class Program
 }
 
 /// <summary>The accepted systems, the salts handed out, the sessions and the logs received.</summary>
-public class Platform
+public class Platform : ILoginApi
 {
     readonly XPassword password = new XPassword(EPasswordMode.XFoundation2021);
     readonly Dictionary<string, (string Salt, string StoreHash)> systems = [];
@@ -92,6 +102,31 @@ public class Platform
         var token = NewRandom();
         sessions[token] = request.SystemCode;
         return new MLoginResult { Result = EApiResult.Success, SystemCode = request.SystemCode, SessionToken = token };
+    }
+
+    public Task<MLoginTokenResult> GetLoginToken(MLoginTokenRequest requestInfo)
+    {
+        var salt = GetLoginSalt(requestInfo.SystemType);
+        return Task.FromResult(new MLoginTokenResult
+        {
+            ErrorCode = (int)salt.Result, ErrorMessage = salt.ErrorDescription, Salt = salt.Salt ?? "", OneTimeSalt = salt.DynamicSalt ?? "",
+        });
+    }
+
+    Task<MLoginResult> ILoginApi.Login(MLoginRequest login) => Task.FromResult(Login(login));
+
+    /// <summary>Runs "interface full name+method name" on this platform's ILoginApi.</summary>
+    public async Task<DApiResponse> Call(DApiRequest call)
+    {
+        var method = typeof(ILoginApi).GetMethods().FirstOrDefault(m => $"{typeof(ILoginApi).FullName}+{m.Name}" == call.ClassMethodName);
+        if (method == null || method.GetParameters().Length != call.Arguments.Count)
+        {
+            return new DApiResponse { ErrorCode = 404, ErrorMessage = $"Unknown method {call.ClassMethodName}" };
+        }
+        var arguments = method.GetParameters().Select((p, i) => call.Arguments[i] is JsonElement e ? e.Deserialize(p.ParameterType) : null).ToArray();
+        var task = (Task)method.Invoke(this, arguments)!;
+        await task;
+        return new DApiResponse { MethodCallResult = task.GetType().GetProperty("Result")!.GetValue(task) };
     }
 
     public MPostLogResult PostLogs(string sessionToken, MLogPackage package)

@@ -1,4 +1,6 @@
+using System.Collections.Concurrent;
 using Microsoft.AspNetCore.Builder;
+using Microsoft.AspNetCore.Http;
 using PlatformServer;
 using Xunit;
 
@@ -19,13 +21,25 @@ sealed class StandIn : IAsyncDisposable
 
     public Platform Platform { get; }
 
+    /// <summary>The session header of each typed RPC call.</summary>
+    public ConcurrentQueue<string> SessionHeaders { get; } = new();
+
     public string Address => app.Urls.Single() + "/";
 
     public static async Task<StandIn> StartAsync()
     {
         var app = Program.Build(["http://127.0.0.1:0", $"{System}={Password}"]);
+        var server = new StandIn(app);
+        app.Use((context, next) =>
+        {
+            if (context.Request.Path == "/_XFoundation/BelvoTorTalkApi/Call")
+            {
+                server.SessionHeaders.Enqueue(context.Request.Headers["HWARESSESSIONID"].ToString());
+            }
+            return next(context);
+        });
         await app.StartAsync(TestContext.Current.CancellationToken);
-        return new StandIn(app);
+        return server;
     }
 
     /// <summary>Waits until the server holds a log with this title.</summary>

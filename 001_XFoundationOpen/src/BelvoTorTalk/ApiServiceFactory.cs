@@ -89,6 +89,14 @@ namespace XFoundationOpen.BelvoTorTalk
                 return result;
             }
 
+            // System.Text.Json leaves an object result as a JsonElement: read it as the T of the
+            // method's Task<T>, so a List<T> stays a List<T>.
+            var declaredType = invocation.Method.ReturnType;
+            if (result is System.Text.Json.JsonElement element && declaredType.IsGenericType)
+            {
+                return System.Text.Json.JsonSerializer.Deserialize(element, declaredType.GetGenericArguments()[0]);
+            }
+
             // Example: Task<List<Foo>> unwraps to Foo.
             var objectType = GetObjectTypeOfReturnType(invocation.Method.ReturnParameter.ParameterType);
 

@@ -1,0 +1,90 @@
+using Bunit;
+using Microsoft.AspNetCore.Components;
+using Microsoft.Extensions.DependencyInjection;
+using Tests.Server;
+using XFoundationOpen;
+using XFoundationOpen.Login;
+using XFoundationOpen.LogSystem;
+using XFoundationOpen.Models;
+using XFoundationOpen.Security;
+using XFoundationOpen.Web;
+using Xunit;
+
+namespace Tests.Web;
+
+[Collection("WasmApp")]
+public class WasmAppTests : WasmAppContext
+{
+    public class GuardedPage : XBusinessComponent
+    {
+    }
+
+    public interface IMissingApi
+    {
+        Task<int> Missing();
+    }
+
+    [Fact]
+    public async Task Login_stores_the_session_token_in_local_storage_and_Logout_replaces_it()
+    {
+        Start(EHWaresSystem.Game);
+        Assert.False(App.HasLogin);
+
+        App.Login(new MLoginResult { SessionToken = "token-1", Account = new MAccount { AccountID = 7 } });
+        Assert.True(App.HasLogin);
+        var write = await Called("xfWriteLocalStorage");
+        Assert.Equal(["BelvoTorSessionKey", "token-1"], write.Arguments);
+
+        JSInterop.Setup<string>("xfReadLocalStorage", "BelvoTorSessionKey").SetResult((string)write.Arguments[1]!);
+        Assert.Equal("token-1", await App.GetSessionToken());
+
+        App.Logout();
+        Assert.False(App.HasLogin);
+        Assert.StartsWith("Logout on ", (string)(await Called("xfWriteLocalStorage", 2)).Arguments[1]!);
+    }
+
+    [Fact]
+    public void A_business_page_sends_whoever_is_not_logged_in_to_the_login_page_of_the_system()
+    {
+        var navigation = Services.GetRequiredService<NavigationManager>();
+
+        Start(EHWaresSystem.BusinessApplication);
+        navigation.NavigateTo("/orders?id=3");
+        Render<GuardedPage>();
+        Assert.Equal("http://localhost/Account/Login", navigation.Uri);
+        Assert.Equal("http://localhost/orders?id=3", App.NavigateToPageAfterLogin);
+
+        App.Login(new MLoginResult { Account = new MAccount { AccountID = 7 } });
+        navigation.NavigateTo("/orders");
+        Render<GuardedPage>();
+        Assert.Equal("http://localhost/orders", navigation.Uri);
+
+        // Last, as bUnit then takes the platform's address as its base.
+        Start(EHWaresSystem.Game);
+        Render<GuardedPage>();
+        Assert.Equal(SsoHelper.ToPlatform(EHWaresSystem.Game), navigation.Uri);
+    }
+
+    [Fact]
+    public async Task A_service_proxy_calls_the_server_and_returns_typed_results()
+    {
+        await using var server = await StandIn.StartAsync();
+        Start(EHWaresSystem.Game, server.Address);
+        JSInterop.Setup<string>("xfReadLocalStorage", "BelvoTorSessionKey").SetResult("browser-session");
+        var api = App.CreateService<ILoginApi>();
+
+        var token = await api.GetLoginToken(new MLoginTokenRequest { SystemType = StandIn.System });
+        var password = new XPassword(EPasswordMode.XFoundation2021);
+        var login = await api.Login(new MLoginRequest
+        {
+            SystemCode = StandIn.System,
+            DynamicSalt = token.OneTimeSalt,
+            TransferHash = password.GetTransferHash(password.GetStoreHash(StandIn.Password, token.Salt), token.OneTimeSalt),
+        });
+
+        Assert.Equal(EApiResult.Success, login.Result);
+        Assert.NotEmpty(login.SessionToken);
+        Assert.Equal(["browser-session", "browser-session"], server.SessionHeaders);
+        await Assert.ThrowsAsync<ApplicationException>(() => App.CreateService<IMissingApi>().Missing());
+    }
+}
