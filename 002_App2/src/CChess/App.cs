@@ -20,7 +20,7 @@ public partial class App : System.Windows.Application {
     [System.STAThread]
     public static int Main() {
         try {
-            using (new ProgramSession(EHWaresSystem.Chinese_Chess, EProgramType.ChineseChess, 20, 10)) {
+            using (new ProgramSession(EHWaresSystem.ZhuluCChess, EProgramType.WindowsDesktopApplication, 20, 10)) {
                 new UcciEngineFactory();
 
                 using (new PlayoutHub()) {

@@ -38,7 +38,7 @@ public partial class MainWindow : Window {
                 else {
                     MessageBox.Show($"当前版本的逐鹿象棋将在{seconds}天后过期，请尽快到逐鹿象棋网站下载最新版！", "软件即将过期");
                 }
-                XWebPages.OpenWebPage(ECommonWebPages.Web_ChineseChess);
+                XWebPages.OpenWebPage(ECommonWebPages.CChesHome);
             }
         }
     }

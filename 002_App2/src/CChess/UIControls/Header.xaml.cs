@@ -58,10 +58,10 @@ public partial class Header : UserControl
 				_ = _aboutDialog.ShowDialog();
 				break;
 			case EUICommand.Homepage:
-				XWebPages.OpenProductHomepage();
+				XWebPages.OpenProductHomepage(EHWaresSystem.ZhuluCChess);
 				break;
 			case EUICommand.Feedback:
-				XWebPages.OpenWebPage(ECommonWebPages.Feedback);
+				XWebPages.OpenWebPage(ECommonWebPages.BelvoTorFeedback);
 				break;
 			default:
 				break;

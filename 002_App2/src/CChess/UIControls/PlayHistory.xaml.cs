@@ -1,3 +1,5 @@
+using System.Windows.Controls;
+
 namespace CChess.UIControls;
 
 public partial class PlayHistory : UserControl

@@ -17,11 +17,11 @@ namespace CChess.UIDialogs {
         }
 
         private void HlVisitHomepage_Click(object sender, System.Windows.RoutedEventArgs e) {
-            XWebPages.OpenProductHomepage(EHWaresSystem.Chinese_Chess);
+            XWebPages.OpenProductHomepage(EHWaresSystem.ZhuluCChess);
         }
 
         private void HlVisitBlog_Click(object sender, System.Windows.RoutedEventArgs e) {
-            XWebPages.OpenFeedbackPage(EHWaresSystem.Chinese_Chess);
+            XWebPages.OpenFeedbackPage(EHWaresSystem.ZhuluCChess);
         }
 
         private void BtnOk_Click(object sender, System.Windows.RoutedEventArgs e) {
