@@ -28,7 +28,7 @@ sealed class StandIn : IAsyncDisposable
 
     public static async Task<StandIn> StartAsync()
     {
-        var app = Program.Build(["http://127.0.0.1:0", $"{System}={Password}"]);
+        var app = PlatformServer.Program.Build(["http://127.0.0.1:0", $"{System}={Password}"]);
         var server = new StandIn(app);
         app.Use((context, next) =>
         {
