@@ -105,19 +105,19 @@ namespace AiPlayers
 		{
 			try
 			{
-				ThinkoutEngine engine = this.settings.Ruleset;
-				new MMoveChess(((Player)engine).GetColor(), EMoveChessType.endEvaluate);
+				Player engine = this.settings.Ruleset;
+				new MMoveChess(engine.GetColor(), EMoveChessType.endEvaluate);
 				if (found)
 				{
 					this.log.Infor("Got best move: " + move, null, 0L, null);
 					move = move.ToLower();
 					if (move == "draw")
 					{
-						new MMoveChess(((Player)engine).GetColor(), EMoveChessType.draw);
+						new MMoveChess(engine.GetColor(), EMoveChessType.draw);
 					}
 					else if (move == "resign")
 					{
-						new MMoveChess(((Player)engine).GetColor(), EMoveChessType.giveUp);
+						new MMoveChess(engine.GetColor(), EMoveChessType.giveUp);
 					}
 					else
 					{
@@ -127,7 +127,7 @@ namespace AiPlayers
 				else
 				{
 					this.log.Infor("No best move", null, 0L, null);
-					new MMoveChess(((Player)engine).GetColor(), EMoveChessType.cannotMove);
+					new MMoveChess(engine.GetColor(), EMoveChessType.cannotMove);
 				}
 				this.settings.Ruleset.ThinkOut(this.settings.Depth, this.candidateMoves);
 			}
