@@ -12,8 +12,9 @@ using Xunit;
 namespace Tests.Game;
 
 /// <summary>
-/// Engine players log from their own threads while games run, so the tests that read the newest
-/// logs run alone, after the collections that run in parallel.
+/// Engine players log from their own threads while games run, and the Game tests read the queued
+/// logs; so the LogSystem tests, which read the newest logs and start uploads that drain the queue,
+/// run alone, after the collections that run in parallel.
 /// </summary>
 [CollectionDefinition("LogSystem", DisableParallelization = true)]
 public class LogSystemCollection;
@@ -27,7 +28,7 @@ public class EngineTests : GameTest
 {
 	private static readonly string Engines = Path.Combine(AppContext.BaseDirectory, "Engines");
 
-	private class Observer(Playout playout) : IPlayoutListener
+	private class Observer(Playout watched) : IPlayoutListener
 	{
 		internal List<MMoveChess> Moves = [];
 
@@ -35,9 +36,9 @@ public class EngineTests : GameTest
 		{
 		}
 
-		public void OnPutPiece(Playout playout1, MMoveChess move)
+		public void OnPutPiece(Playout playout, MMoveChess move)
 		{
-			if (playout1 == playout)
+			if (playout == watched)
 				Moves.Add(move);
 		}
 	}
