@@ -7,7 +7,7 @@ namespace Tests.Server;
 public class LogUploadTests
 {
     [Fact]
-    public async Task Logs_queued_before_and_after_Initialize_reach_the_server()
+    public async Task LogsQueuedBeforeAndAfterInitializeReachTheServer()
     {
         await using var server = await StandIn.StartAsync();
         var log = new XLog("Tests.Upload");
@@ -23,7 +23,7 @@ public class LogUploadTests
     }
 
     [Fact]
-    public async Task An_unknown_session_token_is_answered_NotLogin_and_the_batch_is_posted_after_a_new_login()
+    public async Task AnUnknownSessionTokenIsAnsweredNotLoginAndTheBatchIsPostedAfterANewLogin()
     {
         var log = new XLog("Tests.Relogin");
         await using (var first = await StandIn.StartAsync())

@@ -11,7 +11,7 @@ namespace Tests.Server;
 public class LoginTests
 {
     [Fact]
-    public async Task LoginAsync_gives_a_token_only_for_the_right_password_of_a_known_system()
+    public async Task LoginAsyncGivesATokenOnlyForTheRightPasswordOfAKnownSystem()
     {
         await using var server = await StandIn.StartAsync();
 
@@ -30,7 +30,7 @@ public class LoginTests
     }
 
     [Fact]
-    public async Task WebApiClient_decodes_typed_replies_and_throws_on_a_missing_route()
+    public async Task WebApiClientDecodesTypedRepliesAndThrowsOnAMissingRoute()
     {
         await using var server = await StandIn.StartAsync();
         using var client = new WebApiClient(server.Address, "api2025/BusinessSystem/");

@@ -22,7 +22,7 @@ public class ComponentTests : WasmAppContext
     }
 
     [Fact]
-    public async Task Component_helpers_read_the_query_and_call_the_browser_functions()
+    public async Task ComponentHelpersReadTheQueryAndCallTheBrowserFunctions()
     {
         Start(EHWaresSystem.Game);
         Services.GetRequiredService<NavigationManager>().NavigateTo("/board?game=7&side=red");
@@ -46,7 +46,7 @@ public class ComponentTests : WasmAppContext
     }
 
     [Fact]
-    public async Task PageHeader_toggles_the_side_menu_of_the_layout()
+    public async Task PageHeaderTogglesTheSideMenuOfTheLayout()
     {
         Start(EHWaresSystem.Game);
         var header = Render<PageHeader>();

@@ -8,7 +8,7 @@ namespace Tests.Web;
 public class W3ResReaderTests
 {
     [Fact]
-    public void The_embedded_script_defines_the_functions_the_components_call()
+    public void TheEmbeddedScriptDefinesTheFunctionsTheComponentsCall()
     {
         var script = Encoding.UTF8.GetString(W3ResReader.LoadWwwResource("xfoundation.js"));
 

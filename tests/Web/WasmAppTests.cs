@@ -25,7 +25,7 @@ public class WasmAppTests : WasmAppContext
     }
 
     [Fact]
-    public async Task Login_stores_the_session_token_in_local_storage_and_Logout_replaces_it()
+    public async Task LoginStoresTheSessionTokenInLocalStorageAndLogoutReplacesIt()
     {
         Start(EHWaresSystem.Game);
         Assert.False(App.HasLogin);
@@ -44,7 +44,7 @@ public class WasmAppTests : WasmAppContext
     }
 
     [Fact]
-    public void A_business_page_sends_whoever_is_not_logged_in_to_the_login_page_of_the_system()
+    public void ABusinessPageSendsWhoeverIsNotLoggedInToTheLoginPageOfTheSystem()
     {
         var navigation = Services.GetRequiredService<NavigationManager>();
 
@@ -66,7 +66,7 @@ public class WasmAppTests : WasmAppContext
     }
 
     [Fact]
-    public async Task A_service_proxy_calls_the_server_and_returns_typed_results()
+    public async Task AServiceProxyCallsTheServerAndReturnsTypedResults()
     {
         await using var server = await StandIn.StartAsync();
         Start(EHWaresSystem.Game, server.Address);
