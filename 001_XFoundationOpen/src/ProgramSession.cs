@@ -14,6 +14,7 @@ public class ProgramSession : IDisposable
     readonly MProgramStatus status;
     readonly int maxFinalLogs;
     readonly Timer reportTimer;
+    bool ended;
 
     /// <param name="system">程序所属系统。</param>
     /// <param name="programType">程序类型。</param>
@@ -36,6 +37,8 @@ public class ProgramSession : IDisposable
         {
             lock (status)
             {
+                // A tick already queued when the session ends reports nothing.
+                if (ended) return;
                 status.ReportCount++;
                 Report("程序运行中");
             }
@@ -53,6 +56,7 @@ public class ProgramSession : IDisposable
         reportTimer.Dispose();
         lock (status)
         {
+            ended = true;
             Report("程序结束");
         }
         BelvoTorLogSystem.DumpFinalLogs(maxFinalLogs);
