@@ -21,7 +21,7 @@ sealed class StandIn : IAsyncDisposable
 
     public Platform Platform { get; }
 
-    /// <summary>The session header of each typed RPC call.</summary>
+    /// <summary>The session header of each typed RPC call to the app under /WebDemo/.</summary>
     public ConcurrentQueue<string> SessionHeaders { get; } = new();
 
     public string Address => app.Urls.Single() + "/";
@@ -32,12 +32,15 @@ sealed class StandIn : IAsyncDisposable
         var server = new StandIn(app);
         app.Use((context, next) =>
         {
-            if (context.Request.Path == "/_XFoundation/BelvoTorTalkApi/Call")
+            if (context.Request.Path == "/WebDemo/_XFoundation/BelvoTorTalkApi/Call")
             {
                 server.SessionHeaders.Enqueue(context.Request.Headers["HWARESSESSIONID"].ToString());
             }
             return next(context);
         });
+        // The routes answer under /WebDemo/ too, as for a web app published under that sub-path.
+        app.UsePathBase("/WebDemo");
+        app.UseRouting();
         await app.StartAsync(TestContext.Current.CancellationToken);
         return server;
     }

@@ -24,6 +24,23 @@ public class WasmAppTests : WasmAppContext
         Task<int> Missing();
     }
 
+    /// <summary>The navigation of an app published under http://localhost/WebDemo/.</summary>
+    class SubPathNavigation : NavigationManager
+    {
+        public SubPathNavigation() => Initialize("http://localhost/WebDemo/", "http://localhost/WebDemo/");
+
+        protected override void NavigateToCore(string uri, NavigationOptions options)
+        {
+            var target = ToAbsoluteUri(uri).AbsoluteUri;
+            if (!target.StartsWith(BaseUri))
+            {
+                // Another site: it becomes the base, as in bUnit's own navigation.
+                BaseUri = new Uri(target).GetLeftPart(UriPartial.Authority) + "/";
+            }
+            Uri = target;
+        }
+    }
+
     [Fact]
     public async Task LoginStoresTheSessionTokenInLocalStorageAndLogoutReplacesIt()
     {
@@ -46,20 +63,21 @@ public class WasmAppTests : WasmAppContext
     [Fact]
     public void ABusinessPageSendsWhoeverIsNotLoggedInToTheLoginPageOfTheSystem()
     {
+        Services.AddSingleton<NavigationManager>(new SubPathNavigation());
         var navigation = Services.GetRequiredService<NavigationManager>();
 
-        Start(EHWaresSystem.BusinessApplication);
-        navigation.NavigateTo("/orders?id=3");
+        Start(EHWaresSystem.BusinessApplication, "http://localhost/WebDemo/");
+        navigation.NavigateTo("orders?id=3");
         Render<GuardedPage>();
-        Assert.Equal("http://localhost/Account/Login", navigation.Uri);
-        Assert.Equal("http://localhost/orders?id=3", App.NavigateToPageAfterLogin);
+        Assert.Equal("http://localhost/WebDemo/Account/Login", navigation.Uri);
+        Assert.Equal("http://localhost/WebDemo/orders?id=3", App.NavigateToPageAfterLogin);
 
         App.Login(new MLoginResult { Account = new MAccount { AccountID = 7 } });
-        navigation.NavigateTo("/orders");
+        navigation.NavigateTo("orders");
         Render<GuardedPage>();
-        Assert.Equal("http://localhost/orders", navigation.Uri);
+        Assert.Equal("http://localhost/WebDemo/orders", navigation.Uri);
 
-        // Last, as bUnit then takes the platform's address as its base.
+        // Last, as the navigation then takes the platform's address as its base.
         Start(EHWaresSystem.Game);
         Render<GuardedPage>();
         Assert.Equal(SsoHelper.ToPlatform(EHWaresSystem.Game), navigation.Uri);
@@ -69,7 +87,7 @@ public class WasmAppTests : WasmAppContext
     public async Task AServiceProxyCallsTheServerAndReturnsTypedResults()
     {
         await using var server = await StandIn.StartAsync();
-        Start(EHWaresSystem.Game, server.Address);
+        Start(EHWaresSystem.Game, server.Address + "WebDemo/");
         JSInterop.Setup<string>("xfReadLocalStorage", "BelvoTorSessionKey").SetResult("browser-session");
         var api = App.CreateService<ILoginApi>();
 

@@ -36,8 +36,8 @@ namespace XFoundationOpen.Web
             {
                 System = system,
                 ServerBaseUrl = serverBaseUrl,
-                ApiServiceUrl = "/_XFoundation/BelvoTorTalkApi/Call",
-                LoginPage = "/Account/Login",
+                ApiServiceUrl = "_XFoundation/BelvoTorTalkApi/Call",
+                LoginPage = "Account/Login",
                 SessionTokenKey = "BelvoTorSessionKey",
             };
         }
