@@ -2,6 +2,8 @@ using App2;
 using AiPlayers;
 using XFoundationOpen;
 
+[assembly: System.Reflection.AssemblyVersion(BuildInfo.Version)]
+
 namespace CChess;
 
 /// <summary>
