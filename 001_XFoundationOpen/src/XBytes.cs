@@ -11,7 +11,7 @@ public class XBytes
         var len = Marshal.SizeOf<T>();
         var ptr = Marshal.AllocHGlobal(len);
         try {
-            Marshal.StructureToPtr(t, ptr, true);
+            Marshal.StructureToPtr(t, ptr, false);
             byte[] bytes = new byte[len];
             Marshal.Copy(ptr, bytes, 0, len);
             return bytes;

@@ -177,7 +177,7 @@ public static class XEnum
     {
         var dic = new Dictionary<string, string>();
         // The "all" entry is only added when both key and value are non-empty, and it is added
-        // first. If allKey equals a member's numeric text, the later Add throws ArgumentException.
+        // first. If allKey equals a member's numeric text, the "all" entry keeps that key.
         if (!string.IsNullOrEmpty(allKey) && !string.IsNullOrEmpty(allValue))
         {
             dic.Add(allKey, allValue);
@@ -190,12 +190,12 @@ public static class XEnum
             {
                 if (onlyValues.Any(vv => vv.ToLong() == vRole.ToLong()))
                 {
-                    dic.Add(vRole.ToLong().ToString(), vRole.GetText());
+                    dic.TryAdd(vRole.ToLong().ToString(), vRole.GetText());
                 }
             }
             else
             {
-                dic.Add(vRole.ToLong().ToString(), vRole.GetText());
+                dic.TryAdd(vRole.ToLong().ToString(), vRole.GetText());
             }
         }
 

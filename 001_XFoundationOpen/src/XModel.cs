@@ -73,9 +73,9 @@ public static class XModel
 
             // 再按值匹配（适配枚举值一致但名称不同的场景）
             var fromEnumValue = Convert.ToInt64(fromValue);
-            // TryParse accepts any numeric string, so the same number is returned even when toType
-            // has no member with that value.
-            if (Enum.TryParse(toType, fromEnumValue.ToString(), out var byIntValue))
+            // TryParse accepts any numeric string, so IsDefined keeps only a value that toType has a
+            // member for.
+            if (Enum.TryParse(toType, fromEnumValue.ToString(), out var byIntValue) && Enum.IsDefined(toType, byIntValue))
             {
                 return byIntValue;
             }
@@ -83,10 +83,10 @@ public static class XModel
             // 遍历匹配（兼容特殊场景）
             foreach (var item in Enum.GetValues(toType))
             {
-                var itemValue = Convert.ToInt64(item.ToString());
+                var itemValue = Convert.ToInt64(item);
                 if (itemValue == fromEnumValue)
                 {
-                    return itemValue;
+                    return item;
                 }
             }
         }
@@ -97,9 +97,8 @@ public static class XModel
             {
                 return fromValue.ToString();
             }
-            // Negative enum values throw OverflowException here. Copy swallows it and leaves the
-            // target property unchanged.
-            return Convert.ToUInt64(fromValue);
+            // The value of the enum's underlying type; Copy converts it to the target's type.
+            return Convert.ChangeType(fromValue, Enum.GetUnderlyingType(fromType));
         }
         // 情况3：源类型不是枚举，目标类型是枚举（如数值/字符串→枚举，兼容不同结构）
         else if (toType.IsEnum)
@@ -178,17 +177,21 @@ public static class XModel
                     if (fromProp.PropertyType.IsEnum || toProp.PropertyType.IsEnum)
                     {
                         var convertedValue = ConvertEnumValue(fromProp.PropertyType, toProp.PropertyType, fromValue);
-                        // When the conversion gives null, the target keeps its old value, but the
-                        // property is still counted below.
+                        // When the conversion gives null, the target keeps its old value and the
+                        // property is not counted.
                         if (convertedValue != null)
                         {
-                            toProp.SetValue(to, Convert.ChangeType(convertedValue, toProp.PropertyType));
+                            toProp.SetValue(to, Convert.ChangeType(convertedValue, Nullable.GetUnderlyingType(toProp.PropertyType) ?? toProp.PropertyType));
+                        }
+                        else
+                        {
+                            continue;
                         }
                     }
                     else
                     {
                         //兼容一般的类型不一致
-                        var changedValue = Convert.ChangeType(fromProp.GetValue(from)!, toProp.PropertyType);
+                        var changedValue = Convert.ChangeType(fromProp.GetValue(from)!, Nullable.GetUnderlyingType(toProp.PropertyType) ?? toProp.PropertyType);
                         toProp.SetValue(to, changedValue);
                     }
                 }

@@ -130,13 +130,18 @@ public class XString
 
     /// <summary>
     /// Each character comes from the cryptographic RandomNumberGenerator. The allowed length is 1
-    /// to 1,000,000,000 characters.
+    /// to 1,000,000,000 characters, and at least one character class must be enabled.
     /// </summary>
     public static string GenerateRandomString(int length, bool digit = true, bool upperLetter = true, bool lowerLetter = true)
     {
         if (length < 1 || length > 1000000000)
         {
             throw new ArgumentOutOfRangeException("length");
+        }
+
+        if (!digit && !upperLetter && !lowerLetter)
+        {
+            throw new ArgumentException("At least one character class must be enabled");
         }
 
         var result = new StringBuilder();

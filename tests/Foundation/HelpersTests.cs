@@ -32,6 +32,10 @@ public class HelpersTests
         Assert.Equal(40, list[0].IntValue);
         Assert.Equal(2, XEnum.ToCollection<ELogLevel>(ELogLevel.Trace, ELogLevel.Fatal).Count);
         Assert.Equal(6, XEnum.ToList<ELogLevel>().Count);
+
+        // The "all" entry takes the key "0", which the member Undefined also has.
+        var withAll = XEnum.ToStringDictionaryWithAll<EProgramType>(typeof(EProgramType));
+        Assert.Equal(("(全部)", "控制台程序"), (withAll["0"], withAll["10"]));
     }
 
     [Fact]
@@ -49,6 +53,7 @@ public class HelpersTests
         var random = XString.GenerateRandomString(40, digit: true, upperLetter: false, lowerLetter: false);
         Assert.True(random.Length == 40 && XString.IsDigit(random));
         Assert.Throws<ArgumentOutOfRangeException>(() => XString.GenerateRandomString(0));
+        Assert.Throws<ArgumentException>(() => XString.GenerateRandomString(8, digit: false, upperLetter: false, lowerLetter: false));
     }
 
     [Fact]

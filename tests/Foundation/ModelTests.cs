@@ -12,6 +12,7 @@ public class ModelTests
         public string? Name { get; set; }
         public ELogLevel Level { get; set; }
         public int Count { get; set; }
+        public int Rank { get; set; }
     }
 
     public class Target
@@ -19,6 +20,7 @@ public class ModelTests
         public string? NAME { get; set; }
         public string? Level { get; set; }
         public long Count { get; set; }
+        public int? Rank { get; set; }
         public DateTime When { get; set; }
     }
 
@@ -26,8 +28,8 @@ public class ModelTests
     public void CopyMatchesNamesAndConvertsTypes()
     {
         var target = new Target();
-        Assert.Equal(3, XModel.Copy(new Source { Name = "a", Level = ELogLevel.Warn, Count = 5 }, target));
-        Assert.Equal(("a", "Warn", 5L), (target.NAME, target.Level, target.Count));
+        Assert.Equal(4, XModel.Copy(new Source { Name = "a", Level = ELogLevel.Warn, Count = 5, Rank = 2 }, target));
+        Assert.Equal(("a", "Warn", 5L, 2), (target.NAME, target.Level, target.Count, target.Rank));
         Assert.Null(XModel.Copy<Target>(null!));
         Assert.NotNull(XModel.CopyNotNull<Target>(null!));
     }

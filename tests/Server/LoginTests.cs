@@ -46,4 +46,18 @@ public class LoginTests
         await Assert.ThrowsAsync<XException>(() => client.GetAsync<MGetSaltResult>("NoSuchRoute"));
         Assert.Equal(HttpStatusCode.NotFound, client.LastStatusCode);
     }
+
+    [Fact]
+    public async Task ANewSessionTokenReplacesTheOldOne()
+    {
+        await using var server = await StandIn.StartAsync();
+        using var login = new BusinessSystemLogin(server.Address);
+        Assert.True(await login.LoginAsync(StandIn.System, StandIn.Password));
+
+        using var client = new WebApiClient(server.Address, "api2025/log");
+        client.SetSessionToken("expired");
+        client.SetSessionToken(login.SessionToken);
+        var posted = await client.PostAsync<MPostLogResult>("PostLogs", new MLogPackage { Logs = [new MHLog { Title = "relogin" }] });
+        Assert.Equal(EApiResult.Success, posted!.Result);
+    }
 }

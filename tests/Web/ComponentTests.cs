@@ -25,11 +25,12 @@ public class ComponentTests : WasmAppContext
     public async Task ComponentHelpersReadTheQueryAndCallTheBrowserFunctions()
     {
         Start(EHWaresSystem.Game);
-        Services.GetRequiredService<NavigationManager>().NavigateTo("/board?game=7&side=red");
+        Services.GetRequiredService<NavigationManager>().NavigateTo("/board?game=7&side=red&player=Li%20Ming");
         var helpers = Render<Helpers>().Instance;
         var header = Render<PageHeader>();
 
         Assert.Equal(("red", 7, "none"), (helpers.QueryText("side"), helpers.QueryNumber("game"), helpers.QueryText("missing", "none")));
+        Assert.Equal("Li Ming", helpers.QueryText("player"));
 
         await header.InvokeAsync(() => helpers.SetPageTitle("Board", "Game 7", setBrowserTitle: true));
         Assert.Equal(("Board", "Game 7"), (header.Instance.Title, header.Instance.Subtitle));

@@ -17,6 +17,9 @@ public class WasmAppTests : WasmAppContext
 {
     public class GuardedPage : XBusinessComponent
     {
+        public bool Ready { get; private set; }
+
+        protected override void OnReady() => Ready = true;
     }
 
     public interface IMissingApi
@@ -68,19 +71,19 @@ public class WasmAppTests : WasmAppContext
 
         Start(EHWaresSystem.BusinessApplication, "http://localhost/WebDemo/");
         navigation.NavigateTo("orders?id=3");
-        Render<GuardedPage>();
+        Assert.False(Render<GuardedPage>().Instance.Ready);
         Assert.Equal("http://localhost/WebDemo/Account/Login", navigation.Uri);
         Assert.Equal("http://localhost/WebDemo/orders?id=3", App.NavigateToPageAfterLogin);
 
         App.Login(new MLoginResult { Account = new MAccount { AccountID = 7 } });
         navigation.NavigateTo("orders");
-        Render<GuardedPage>();
+        Assert.True(Render<GuardedPage>().Instance.Ready);
         Assert.Equal("http://localhost/WebDemo/orders", navigation.Uri);
 
         // Last, as the navigation then takes the platform's address as its base.
         Start(EHWaresSystem.Game);
         Render<GuardedPage>();
-        Assert.Equal(SsoHelper.ToPlatform(EHWaresSystem.Game), navigation.Uri);
+        Assert.Equal(SsoHelper.ToPlatform(EHWaresSystem.Game, "http://localhost/WebDemo/orders"), navigation.Uri);
     }
 
     [Fact]

@@ -102,7 +102,7 @@ namespace XFoundationOpen.BelvoTorTalk
 
             var valueType = result.GetType();
 
-            if (!objectType.IsValueType)
+            if (!objectType.IsValueType || valueType.IsArray)
             {
                 // Arrays are copied into a List of the unwrapped element type, so the interface
                 // should declare List<T> rather than an array.

@@ -47,8 +47,8 @@ namespace XFoundationOpen.Web
 
         public void SetSessionToken(string sessionToken) 
         {
-            // Add appends a value, so a second call sends the header with both values instead of
-            // replacing it.
+            // The old value is removed first, so a second call replaces the header.
+            httpClient.DefaultRequestHeaders.Remove("HWARESSESSIONID");
             httpClient.DefaultRequestHeaders.Add("HWARESSESSIONID", sessionToken);
         }
 

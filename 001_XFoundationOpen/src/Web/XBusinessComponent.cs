@@ -15,11 +15,10 @@ namespace XFoundationOpen.Web
         protected override async Task OnInitializedAsync()
         {
             // Users who are already logged in stay on the page; everyone else is redirected below.
-            await base.OnInitializedAsync();
-
             var session = WasmApp.Instance;
             if (session.HasLogin)
             {
+                await base.OnInitializedAsync();
                 return;
             }
 
@@ -34,8 +33,8 @@ namespace XFoundationOpen.Web
             }
 
             //导航至平台的单点登录页面
-            string backUri = string.Empty;
-            // Other systems go to the platform single sign-on page with an empty back URI.
+            string backUri = NavigationManager.Uri;
+            // Other systems go to the platform single sign-on page with the current URI as the back URI.
             Navigate(SsoHelper.ToPlatform(session.System, backUri));
             return;
         }

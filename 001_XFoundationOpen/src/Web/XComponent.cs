@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Net;
 using System.Net.Http;
 using System.Text.Json;
 using System.Threading.Tasks;
@@ -142,7 +143,7 @@ public class XComponent : ComponentBase
                 var p = piece.IndexOf("=");
                 if (p > 0)
                 {
-                    kvc.Add(piece.Substring(0, p), piece.Substring(p + 1));
+                    kvc[piece.Substring(0, p)] = WebUtility.UrlDecode(piece.Substring(p + 1));
                 }
             }
         }
