@@ -120,17 +120,16 @@ public class EngineTests : GameTest
 		.Count(process => File.ReadAllText($"/proc/{process.Id}/cmdline").StartsWith(Path.Combine(Engines, file) + "\0"));
 
 	[Fact]
-	public void MissingEngineIsLoggedAndTheNextRequestServed()
+	public void MissingEngineIsLoggedItsSidePlaysAFallbackMoveAndTheNextRequestIsServed()
 	{
 		const string failure = "Engine executable file '' does not exists";
 		int before = Logged(failure);
 
 		Playout missing = StartRedEngine(ECChessEngineType.YunQiGong, EEngineLevel.one);
-		WaitUntil(() => Logged(failure) > before);
+		WaitUntil(() => Logged(failure) > before && missing.WaitMoveColor == EChessColor.Black);
+		Assert.True(IsLegal(missing.GetMoveRecords(), 1));
 		Playout next = StartRedEngine(ECChessEngineType.elephant_eye, EEngineLevel.one);
 		WaitUntil(() => next.WaitMoveColor == EChessColor.Black);
-
-		Assert.Equal(EChessColor.Red, missing.WaitMoveColor);
 	}
 
 	private static int Logged(string title)
@@ -140,7 +139,7 @@ public class EngineTests : GameTest
 		{
 			BelvoTorLogSystem.DumpFinalLogs(int.MaxValue, file);
 			return XJson.ToObjectFromFile<List<MHLog>>(file)!
-				.Count(log => log.Module == "EngineManager" && log.Level == ELogLevel.Error && log.Title == title);
+				.Count(log => log.Title == title);
 		}
 		finally
 		{
@@ -159,5 +158,39 @@ public class EngineTests : GameTest
 
 		WaitUntil(() => playout.WaitMoveColor == EChessColor.Black);
 		Assert.True(IsLegal(playout.GetMoveRecords(), 1));
+	}
+
+	[Fact]
+	public void EnginePlaysItsBestMoveAndItsResignationIsNotTakenForAMove()
+	{
+		string eleeye = Path.Combine(Engines, "eleeye", "BingHeWuSi.exe");
+		File.Delete(eleeye);
+		File.CreateSymbolicLink(eleeye, Path.Combine(AppContext.BaseDirectory, "Game", "Data", "scripted-engine.sh"));
+		int resigned = Logged("Got best move: resign");
+
+		Playout playout = Start(new MNewGame { RedEngineType = ECChessEngineType.eleeye, RedEngineLevel = EEngineLevel.two, BlackIsHuman = true });
+		WaitUntil(() => playout.WaitMoveColor == EChessColor.Black);
+		Assert.Equal("h2e2", Text(playout.GetLastMove()));
+
+		// The engine resigns, so Red makes no move and is asked again.
+		Play("h9g7");
+		WaitUntil(() => Logged("Got best move: resign") >= resigned + 2);
+		Assert.Equal("h9g7", Text(playout.GetLastMove()));
+	}
+
+	[Fact]
+	public void ANewGameStopsTheEnginePlayersOfTheOldOne()
+	{
+		Playout old = Start(new MNewGame { RedEngineType = ECChessEngineType.elephant_eye, RedEngineLevel = EEngineLevel.one,
+			BlackEngineType = ECChessEngineType.elephant_eye, BlackEngineLevel = EEngineLevel.one });
+		WaitUntil(() => old.GetMoveRecords().Count > 2);
+
+		StartHumanGame();
+		// A reply already asked for may still land; after that the old game stands still.
+		Thread.Sleep(1000);
+		int moves = old.GetMoveRecords().Count;
+		Thread.Sleep(1000);
+		Assert.Equal(moves, old.GetMoveRecords().Count);
+		Assert.NotEqual(EChessColor.Invalid, old.WaitMoveColor);
 	}
 }

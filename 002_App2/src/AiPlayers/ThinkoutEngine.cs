@@ -46,13 +46,17 @@ internal partial class ThinkoutEngine : RandomAiPlayer
 	private void A(MMoveChess move) => SubmitMove(move);
 
 	/// <summary>
-	/// Polls every 10 ms forever; exceptions are swallowed so polling continues.
+	/// Polls every 10 ms until a new game replaces the playout as the hub's current one; exceptions
+	/// are logged and polling continues.
 	/// </summary>
 	private async void ThinkLoop(Playout pPlayout)
 	{
-		while (true)
+		// The playout becomes current only after its players are built.
+		bool wasCurrent = false;
+		while (!wasCurrent || PlayoutHub.GetInstance()?.GetCurrentPlayout() == pPlayout)
 		{
 			await Task.Delay(10);
+			wasCurrent |= PlayoutHub.GetInstance()?.GetCurrentPlayout() == pPlayout;
 
 			try
 			{
@@ -74,8 +78,9 @@ internal partial class ThinkoutEngine : RandomAiPlayer
 					sw = EngineManager.Instance.EnqueueRequest(GetPlayerType(), GetColor(), this, pPlayout);
 				}
 			}
-			catch
+			catch (Exception ex)
 			{
+				ss.Error(ex);
 			}
 		}
 	}

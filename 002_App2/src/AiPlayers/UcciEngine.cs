@@ -50,15 +50,16 @@ namespace AiPlayers
 				}
 				Thread.Sleep(50);
 			}
+			this.settings = settings;
+			// Clearing isReady makes IsAvailable false until bestmove or nobestmove arrives, so a
+			// searching engine is not handed another request. Both are set before the search is
+			// sent, as the reply may come at once.
+			this.isReady = false;
 			string positionCommand = "position fen " + FenExporter.ToFenWithMoves(settings.Moves);
 			this.Send(positionCommand);
 			// Search depth equals the level's numeric value, with a minimum of 1.
 			string goCommand = $"go depth {Math.Max(1, (int)settings.EngineLevel)}";
 			this.Send(goCommand);
-			this.settings = settings;
-			// Clearing isReady makes IsAvailable false until bestmove or nobestmove arrives, so a
-			// searching engine is not handed another request.
-			this.isReady = false;
 		}
 
 		private int GetNodeLimit(EEngineLevel level)
@@ -113,11 +114,11 @@ namespace AiPlayers
 					move = move.ToLower();
 					if (move == "draw")
 					{
-						new MMoveChess(engine.GetColor(), EMoveChessType.draw);
+						this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.draw)];
 					}
 					else if (move == "resign")
 					{
-						new MMoveChess(engine.GetColor(), EMoveChessType.giveUp);
+						this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.giveUp)];
 					}
 					else
 					{
@@ -127,7 +128,7 @@ namespace AiPlayers
 				else
 				{
 					this.log.Infor("No best move", null, 0L, null);
-					new MMoveChess(engine.GetColor(), EMoveChessType.cannotMove);
+					this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.cannotMove)];
 				}
 				this.settings.Ruleset.ThinkOut(this.settings.Depth, this.candidateMoves);
 			}
@@ -142,16 +143,15 @@ namespace AiPlayers
 		{
 			bool result;
 			// Chars 0-1 are the source square and 2-3 the target. Shorter text is ignored and
-			// returns false. A move equal to one already listed is not added again.
+			// returns false. A move equal to one already listed moves to the end, so the last
+			// candidate is always the latest.
 			if (move.Length >= 4)
 			{
 				MChessPosition from = new MChessPosition(move.Substring(0, 2));
 				MChessPosition to = new MChessPosition(move.Substring(2, 2));
 				MMoveChess candidate = new MMoveChess(((Player)this.settings.Ruleset).GetColor(), from, to);
-				if (!this.candidateMoves.Exists(existing => existing == candidate))
-				{
-					this.candidateMoves.Add(candidate);
-				}
+				this.candidateMoves.RemoveAll(existing => existing == candidate);
+				this.candidateMoves.Add(candidate);
 				result = true;
 			}
 			else
@@ -221,12 +221,12 @@ namespace AiPlayers
 				}
 				if (keyword == "info")
 				{
-					if (parts[1] == "possiblemove" && parts.Length > 2)
+					if (parts.Length > 2 && parts[1] == "possiblemove")
 					{
 						this.AddCandidateMove(parts[2]);
 						return;
 					}
-					if (parts[1] == "depth" && parts.Length > 5)
+					if (parts.Length > 5 && parts[1] == "depth")
 					{
 						// Stops one short of the end, so "pv" always has a following move. Only
 						// the first pv move is taken.

@@ -128,6 +128,9 @@ namespace App2
 					catch (Exception ex)
 					{
 						this.log.Error(ex, null, 0L, null);
+						// The player gets an empty reply, so it plays its fallback move instead of
+						// waiting for ever.
+						settings.Ruleset.ThinkOut(settings.Depth, new List<CChessOpen.Models.MMoveChess>());
 						// After a failure, such as a missing executable, the loop waits an extra 1
 						// s before taking the next request.
 						await global::System.Threading.Tasks.Task.Delay(1000);

@@ -31,7 +31,8 @@ namespace App2
             // Lines paint in queue order, so later lines cover earlier ones.
             foreach (LineSegment tp in lines)
             {
-                canvas.DrawLine(tp.GetStartX(), tp.GetStartY(), tp.GetEndX(), tp.GetEndY(), CreatePaint(tp.GetColor(), tp.GetStrokeWidth(), SKPaintStyle.StrokeAndFill));
+                using SKPaint paint = CreatePaint(tp.GetColor(), tp.GetStrokeWidth(), SKPaintStyle.StrokeAndFill);
+                canvas.DrawLine(tp.GetStartX(), tp.GetStartY(), tp.GetEndX(), tp.GetEndY(), paint);
             }
             // The queue is emptied after painting so the next Draw does not repaint the same
             // lines.

@@ -26,6 +26,7 @@ namespace App2
                     StartType = controller.StartType,
                     Status = controller.Status
                 });
+                controller.Dispose();
             }
             return list;
         }
@@ -39,6 +40,7 @@ namespace App2
                 {
                     return controller;
                 }
+                controller.Dispose();
             }
             return null;
         }
@@ -47,7 +49,7 @@ namespace App2
         {
             // Start and Stop only request the change and do not wait for it. True means a service
             // of that name was found. A request the service manager refuses throws to the caller.
-            System.ServiceProcess.ServiceController controller = FindController(serviceName);
+            using System.ServiceProcess.ServiceController controller = FindController(serviceName);
             if (controller is not null)
             {
                 controller.Start();
@@ -59,7 +61,7 @@ namespace App2
 
         public static bool StopServiceByName(string serviceName)
         {
-            System.ServiceProcess.ServiceController controller = FindController(serviceName);
+            using System.ServiceProcess.ServiceController controller = FindController(serviceName);
             if (controller is not null)
             {
                 controller.Stop();

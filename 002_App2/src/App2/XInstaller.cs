@@ -131,6 +131,9 @@ namespace App2
         public bool ReadResult()
         {
             var files = new System.Collections.Generic.List<string>();
+            // Read before the listing, so a tool that exits after it has written its final status
+            // into this listing.
+            bool hasExited = process.HasExited;
             try
             {
                 files = System.Linq.Enumerable.ToList(System.IO.Directory.GetFiles(progressDirectory, "*.*"));
@@ -194,10 +197,10 @@ namespace App2
             }
             finally
             {
-                // Runs on every path, early returns included. If the tool has exited without a
-                // final status, the run is marked done and failed. A success file parsed just
-                // above still wins, because IsDone is already set.
-                if (process.HasExited && !IsDone)
+                // Runs on every path, early returns included. If the tool had exited before the
+                // listing without a final status, the run is marked done and failed. A success
+                // file parsed just above still wins, because IsDone is already set.
+                if (hasExited && !IsDone)
                 {
                     IsSuccess = false;
                     IsDone = true;
@@ -531,8 +534,8 @@ namespace App2
 
         public void EnqueueInput(string input)
         {
-            // Blank input is dropped silently.
-            if (string.IsNullOrWhiteSpace(input))
+            // Empty input is dropped silently; a line ending alone is sent.
+            if (string.IsNullOrEmpty(input))
             {
                 return;
             }

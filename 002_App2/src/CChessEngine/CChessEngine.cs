@@ -44,16 +44,16 @@ namespace CChessEngine {
             // Waits at most 100 x 50 ms = 5 s for readyok or the previous reply. After that the
             // position is sent anyway.
             for (var i = 0; i < 100 && !isReady; i++) Thread.Sleep (50);
+            latestPlayTask = pcTask;
+            // Cleared before sending, as the reply may come at once, so IsIdle stays false until
+            // bestmove or nobestmove sets it again.
+            isReady = false;
             var command = $"position fen {FenString.GetFenWithPlays (pcTask.PlayHistory)}";
             SendCommandToEngine (command);
             // Depth is the level's numeric value, at least 1, so a level whose value is 0 still
             // searches depth 1.
             var goCommand = $"go depth {Math.Max (1, (int) pcTask.Level)}";
             SendCommandToEngine (goCommand);
-            latestPlayTask = pcTask;
-            // Cleared after sending, so IsIdle stays false until bestmove or nobestmove sets it
-            // again.
-            isReady = false;
         }
 
         private int EngineLevelToNodes (EEngineLevel level) {
@@ -86,13 +86,13 @@ namespace CChessEngine {
         internal bool IsIdle => IsActive && isReady;
 
         /// <summary>
-        /// Hands the collected candidates to the player. The list keeps the order in which moves
-        /// were first seen.
+        /// Hands the collected candidates to the player, the latest last; a draw offer, a
+        /// resignation or no best move is handed on alone.
         /// </summary>
         private void OnThinkout (bool gotBestMove, string resultText) {
             try {
                 var player = latestPlayTask.EnginePlayer;
-                var move = new MMoveChess (player.Color, EMoveChessType.NotInit);
+                MMoveChess move = null;
                 if (gotBestMove) {
                     logger.Infor ("Got best move: " + resultText);
                     resultText = resultText.ToLower ();
@@ -106,7 +106,7 @@ namespace CChessEngine {
                     logger.Infor ("No best move");
                     move = new MMoveChess (player.Color, EMoveChessType.NoBestMove);
                 }
-                latestPlayTask.EnginePlayer.OnEngineMove (latestPlayTask.TaskID, possibleMoves);
+                latestPlayTask.EnginePlayer.OnEngineMove (latestPlayTask.TaskID, move != null ? new List<MMoveChess> { move } : possibleMoves);
             } finally {
                 isReady = true;
                 Activate ();
@@ -115,16 +115,15 @@ namespace CChessEngine {
 
         /// <summary>
         /// Reads the first four characters as two squares, e.g. "h2e2" gives h2 to e2. Shorter text
-        /// is ignored and repeated moves are kept once.
+        /// is ignored, and a repeated move is kept once, at the end.
         /// </summary>
         private bool TryAddMoveFromText (string moveText) {
             if (moveText.Length >= 4) {
                 var from = new MChessPosition (moveText.Substring (0, 2));
                 var to = new MChessPosition (moveText.Substring (2, 2));
                 var move = new MMoveChess (latestPlayTask.EnginePlayer.Color, from, to);
-                if (!possibleMoves.Exists (m => m == move)) {
-                    possibleMoves.Add (move);
-                }
+                possibleMoves.RemoveAll (m => m == move);
+                possibleMoves.Add (move);
                 return true;
             }
             return false;
@@ -158,8 +157,8 @@ namespace CChessEngine {
                     OnThinkout (false, string.Empty);
                 } else if (command == "info") {
                     // From depth lines, only the first move after "pv" is collected.
-                    if (tokens[1] == "possiblemove" && tokens.Length > 2) TryAddMoveFromText (tokens[2]);
-                    else if (tokens[1] == "depth" && tokens.Length > 5)
+                    if (tokens.Length > 2 && tokens[1] == "possiblemove") TryAddMoveFromText (tokens[2]);
+                    else if (tokens.Length > 5 && tokens[1] == "depth")
                         for (var i = 2; i < tokens.Length - 1; i++)
                             if (tokens[i] == "pv") {
                                 TryAddMoveFromText (tokens[i + 1]);

@@ -25,6 +25,8 @@ namespace CChessEngine {
                             GetEngine (playTask).Play (playTask);
                         } catch (Exception ex) {
                             logger.Error (ex);
+                            // An empty reply lets the player fall back to a random move.
+                            playTask.EnginePlayer.OnEngineMove (playTask.TaskID, new List<MMoveChess> ());
                             await Task.Delay (1000);
                         }
                     }

@@ -18,8 +18,11 @@ namespace CChessEngine {
             EngineType = eType;
             Level = level;
             playTask = new Task (async () => {
-                while (true) {
+                // Ends once a new game has replaced the playout as the active one.
+                var wasActive = false;
+                while (!wasActive || PlayManager.Instance?.ActivePlayout == playout) {
                     await Task.Delay (10);
+                    wasActive |= PlayManager.Instance?.ActivePlayout == playout;
                     try {
                         if (!thinking && playout.WaitMoveColor == Color) {
 
@@ -37,7 +40,8 @@ namespace CChessEngine {
                                 thinkingTaskID = EngineManager.Instance.RequestSolve (EngineType, Level, this, this.playout);
                             }
                         }
-                    } catch {
+                    } catch (Exception ex) {
+                        logger.Error (ex);
                     }
                 }
             });

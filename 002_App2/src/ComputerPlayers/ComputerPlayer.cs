@@ -93,8 +93,11 @@ internal partial class ComputerPlayer : Player
                         dc.cy = EngineFactory.a().A(dc.GetEngineType(), dc.GetEngineLevel(), dc, dc.pr);
                     }
                 }
-                catch
+                catch (Exception e)
                 {
+                    // A failed search request clears the busy flag, so the next poll asks again.
+                    dc.cx = false;
+                    XLogs.Fatal(e.Message);
                 }
             }
         }

@@ -46,6 +46,8 @@ public partial class GameOverDialog : Window {
         this.mTimer.Interval = TimeSpan.FromSeconds(1);
         this.mTimer.Tick += this.Timer_Tick;
         this.mTimer.Start();
+        // Stopped when the dialog closes, on its own or by the user.
+        this.Closed += (sender, e) => this.mTimer.Stop();
     }
 
     private void Timer_Tick(object? sender, EventArgs e) {

@@ -33,7 +33,7 @@ namespace XFoundation.Gui
                 {
                     value.Verb = "runas";
                 }
-                System.Diagnostics.Process process = System.Diagnostics.Process.Start(value);
+                using System.Diagnostics.Process process = System.Diagnostics.Process.Start(value);
                 if (process is not null)
                 {
                     if (waitExit)
