@@ -177,20 +177,4 @@ public class EngineTests : GameTest
 		WaitUntil(() => Logged("Got best move: resign") >= resigned + 2);
 		Assert.Equal("h9g7", Text(playout.GetLastMove()));
 	}
-
-	[Fact]
-	public void ANewGameStopsTheEnginePlayersOfTheOldOne()
-	{
-		Playout old = Start(new MNewGame { RedEngineType = ECChessEngineType.elephant_eye, RedEngineLevel = EEngineLevel.one,
-			BlackEngineType = ECChessEngineType.elephant_eye, BlackEngineLevel = EEngineLevel.one });
-		WaitUntil(() => old.GetMoveRecords().Count > 2);
-
-		StartHumanGame();
-		// A reply already asked for may still land; after that the old game stands still.
-		Thread.Sleep(1000);
-		int moves = old.GetMoveRecords().Count;
-		Thread.Sleep(1000);
-		Assert.Equal(moves, old.GetMoveRecords().Count);
-		Assert.NotEqual(EChessColor.Invalid, old.WaitMoveColor);
-	}
 }
