@@ -131,8 +131,8 @@ namespace App2
         public bool ReadResult()
         {
             var files = new System.Collections.Generic.List<string>();
-            // Read before the listing, so a tool that exits after it has written its final status
-            // into this listing.
+            // Read before the listing: a tool that had exited by then left its final status file
+            // in the listing.
             bool hasExited = process.HasExited;
             try
             {
