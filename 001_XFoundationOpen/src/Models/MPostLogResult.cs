@@ -2,7 +2,7 @@ namespace XFoundationOpen.Models;
 
 
 /// <summary>
-/// The log upload's reply; its members stand in MPostLogResult.2.cs.
+/// The log upload's reply; its members stand in MPostLogResult.Platform.cs.
 /// </summary>
 public partial class MPostLogResult
 {
