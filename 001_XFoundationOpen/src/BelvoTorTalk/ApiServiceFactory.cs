@@ -52,8 +52,8 @@ namespace XFoundationOpen.BelvoTorTalk
             HttpRequestHeaders headers = httpClient.DefaultRequestHeaders;
 
             // The cached session token is sent as a header on every call.
-            var hsid = await WasmApp.Instance.GetCachedSessionToken(false);
-            headers.Add("HWARESSESSIONID", hsid);
+            var sessionToken = await WasmApp.Instance.GetCachedSessionToken(false);
+            headers.Add(OpenConstants.BELVOTOR_SESSION_KEY_NAME, sessionToken);
 
             var responseStream = await httpClient.PostAsync(apiRequestPath, new StringContent(postContent));
 

@@ -48,8 +48,8 @@ namespace XFoundationOpen.Web
         public void SetSessionToken(string sessionToken) 
         {
             // The old value is removed first, so a second call replaces the header.
-            httpClient.DefaultRequestHeaders.Remove("HWARESSESSIONID");
-            httpClient.DefaultRequestHeaders.Add("HWARESSESSIONID", sessionToken);
+            httpClient.DefaultRequestHeaders.Remove(OpenConstants.BELVOTOR_SESSION_KEY_NAME);
+            httpClient.DefaultRequestHeaders.Add(OpenConstants.BELVOTOR_SESSION_KEY_NAME, sessionToken);
         }
 
         #region call methods
