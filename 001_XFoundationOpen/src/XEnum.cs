@@ -98,7 +98,7 @@ public static class XEnum
 
             return GetText((T)Convert.ChangeType(value, typeof(T)));
         }
-        catch (System.Exception ex)
+        catch (System.Exception)
         {
             return defText;
         }
@@ -184,18 +184,18 @@ public static class XEnum
         }
 
         // Keys are the decimal text of the value, so a member with value 3 gets key "3".
-        foreach (T vRole in System.Enum.GetValues(typeof(T)))
+        foreach (T enumValue in System.Enum.GetValues(typeof(T)))
         {
             if (onlyValues is { Length: > 0 })
             {
-                if (onlyValues.Any(vv => vv.ToLong() == vRole.ToLong()))
+                if (onlyValues.Any(v => v.ToLong() == enumValue.ToLong()))
                 {
-                    dic.TryAdd(vRole.ToLong().ToString(), vRole.GetText());
+                    dic.TryAdd(enumValue.ToLong().ToString(), enumValue.GetText());
                 }
             }
             else
             {
-                dic.TryAdd(vRole.ToLong().ToString(), vRole.GetText());
+                dic.TryAdd(enumValue.ToLong().ToString(), enumValue.GetText());
             }
         }
 
@@ -343,7 +343,7 @@ public static class XEnum
         bool hasDefEnum = false;
         foreach (var e in enums)
         {
-            if ((defEnum == null ? null : defEnum.ToString()) == e.ToString())
+            if (defEnum?.ToString() == e.ToString())
             {
                 hasDefEnum = true;
             }
@@ -361,23 +361,23 @@ public static class XEnum
         {
             if (v is System.Enum)
             {
-                var vv = Convert.ToInt64(v);
+                var number = Convert.ToInt64(v);
                 foreach (E e in enums)
                 {
-                    if (vv == e.ToLong())
+                    if (number == e.ToLong())
                     {
-                        return (E)e;
+                        return e;
                     }
                 }
             }
             else
             {
-                var vv = v.ToString().ToLower();
+                var name = v.ToString().ToLower();
                 foreach (E e in enums)
                 {
-                    if (vv == e.ToString().ToLower())
+                    if (name == e.ToString().ToLower())
                     {
-                        return (E)e;
+                        return e;
                     }
                 }
             }
@@ -393,13 +393,13 @@ public static class XEnum
         where E : System.Enum
         where V : struct
     {
-        var vv = Convert.ToInt64(v);
+        var number = Convert.ToInt64(v);
         var enums = System.Enum.GetValues(typeof(E));
         foreach (E e in enums)
         {
-            if (vv == e.ToLong())
+            if (number == e.ToLong())
             {
-                return (V)Convert.ChangeType(e, typeof(V)); ;
+                return (V)Convert.ChangeType(e, typeof(V));
             }
         }
         return (V)Convert.ChangeType(defEnum, typeof(V));
@@ -463,28 +463,28 @@ public static class XEnum
             throw new System.ArgumentNullException(nameof(o));
         }
 
-        var oo = (o == null ? null : o.ToString()) ?? string.Empty;
+        var valueText = o?.ToString() ?? string.Empty;
         foreach (E e in System.Enum.GetValues(typeof(E)))
         {
-            if (e.ToLong().ToString() == oo)
+            if (e.ToLong().ToString() == valueText)
             {
                 return e;
             }
             if (ignoreCase)
             {
-                if (e.ToString().ToLower() == oo.ToLower())
+                if (e.ToString().ToLower() == valueText.ToLower())
                 {
                     return e;
                 }
             }
             else
             {
-                if (e.ToString() == oo)
+                if (e.ToString() == valueText)
                 {
                     return e;
                 }
             }
         }
-        throw new System.ApplicationException($"Cannot convert object '{o}' to enum type '{typeof(E).ToString()}'");
+        throw new System.ApplicationException($"Cannot convert object '{o}' to enum type '{typeof(E)}'");
     }
 }

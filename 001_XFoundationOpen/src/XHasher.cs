@@ -106,21 +106,21 @@ public class XHasher
     {
         // The size picks the digest length, 32, 48 or 64 bytes, and any other value throws
         // ArgumentOutOfRangeException.
-        if (size == EHashSize.S256 || size == EHashSize.S256)
+        if (size == EHashSize.S256)
         {
             using (SHA256 m = SHA256.Create())
             {
                 return m.ComputeHash(data);
             }
         }
-        else if (size == EHashSize.S384 || size == EHashSize.S384)
+        else if (size == EHashSize.S384)
         {
             using (SHA384 m = SHA384.Create())
             {
                 return m.ComputeHash(data);
             }
         }
-        else if (size == EHashSize.S512 || size == EHashSize.S512)
+        else if (size == EHashSize.S512)
         {
             using (SHA512 m = SHA512.Create())
             {
@@ -161,21 +161,21 @@ public class XHasher
     {
         // The SHA-3 Create calls throw PlatformNotSupportedException where the operating system
         // crypto library lacks SHA-3, so the matching IsSupported property gates use.
-        if (size == EHashSize.S256 || size == EHashSize.S256)
+        if (size == EHashSize.S256)
         {
             using (SHA3_256 m = SHA3_256.Create())
             {
                 return m.ComputeHash(data);
             }
         }
-        else if (size == EHashSize.S384 || size == EHashSize.S384)
+        else if (size == EHashSize.S384)
         {
             using (SHA3_384 m = SHA3_384.Create())
             {
                 return m.ComputeHash(data);
             }
         }
-        else if (size == EHashSize.S512 || size == EHashSize.S512)
+        else if (size == EHashSize.S512)
         {
             using (SHA3_512 m = SHA3_512.Create())
             {
