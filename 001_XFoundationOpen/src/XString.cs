@@ -145,7 +145,7 @@ public class XString
         }
 
         var result = new StringBuilder();
-        var tempChar = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz";
+        var characters = "0123456789ABCDEFGHIJKLMNOPQRSTUVWXYZabcdefghijklmnopqrstuvwxyz";
         
         // Draws over all 62 characters and keeps only those whose class is enabled, so the output
         // is uniform over the enabled classes. With digits only, about 10 of every 62 draws are
@@ -157,19 +157,19 @@ public class XString
             {
                 if (digit)
                 {
-                    result.Append(tempChar[rInt]);
+                    result.Append(characters[rInt]);
                 }
             }
             else if (rInt < 10 + 26)
             {
                 if (upperLetter)
                 {
-                    result.Append(tempChar[rInt]);
+                    result.Append(characters[rInt]);
                 }
             }
             else if (lowerLetter)
             {
-                result.Append(tempChar[rInt]);
+                result.Append(characters[rInt]);
             }
         }
 

@@ -55,11 +55,11 @@ namespace XFoundationOpen.BelvoTorTalk
             var sessionToken = await WasmApp.Instance.GetCachedSessionToken(false);
             headers.Add(OpenConstants.BELVOTOR_SESSION_KEY_NAME, sessionToken);
 
-            var responseStream = await httpClient.PostAsync(apiRequestPath, new StringContent(postContent));
+            var httpResponse = await httpClient.PostAsync(apiRequestPath, new StringContent(postContent));
 
-            var str = await responseStream.Content.ReadAsStringAsync();
+            var responseText = await httpResponse.Content.ReadAsStringAsync();
 
-            DApiResponse response = XJson.ToObject<DApiResponse>(str);
+            DApiResponse response = XJson.ToObject<DApiResponse>(responseText);
             if (response == null)
             {
                 throw new ApplicationException("调用服务器方法出现错误: 返回结果为空");

@@ -6,7 +6,7 @@ namespace XFoundationOpen.Web
     {
         public PageSidebar()
         {
-            WasmApp.Instance.PageSizebar = this;
+            WasmApp.Instance.PageSidebar = this;
         }
 
         public string ActiveMenuID { get; private set; }

@@ -40,7 +40,7 @@ namespace XFoundationOpen.Web
         #region 4个组件的实例引用，由组件的构造函数记录
 
         public XBlazorLayout ActiveLayout { get; set; }
-        public PageSidebar PageSizebar { get; set; }
+        public PageSidebar PageSidebar { get; set; }
         public PageHeader PageHeader { get; set; }
         public PageBottomNavbar BottomNavbar { get; set; }
 
