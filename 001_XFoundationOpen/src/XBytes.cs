@@ -29,7 +29,6 @@ public class XBytes
             throw new ArgumentException($"Source bytes length ({bytes.Length}) must at least {len} bytes");
         }
         
-        T rt = new T();
         var ptr = Marshal.AllocHGlobal(len);
         try {
             Marshal.Copy(bytes, 0, ptr, len);
@@ -37,8 +36,7 @@ public class XBytes
             if(t == null) {
                 throw new InvalidCastException();
             }
-            rt = (T) t;
-            return rt;
+            return (T) t;
         } finally {
             Marshal.FreeHGlobal(ptr);
         }

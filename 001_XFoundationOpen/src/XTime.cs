@@ -82,7 +82,7 @@ namespace XFoundationOpen
         public static DateOnly EnsureValidDbDate(DateTime? datetime)
         {
             // A null input maps to DbNullDateTime first, so it ends up as DbNullDate.
-            return EnsureValidDbDate((DateOnly?)DateOnly.FromDateTime(datetime ?? DbNullDateTime));
+            return EnsureValidDbDate(DateOnly.FromDateTime(datetime ?? DbNullDateTime));
         }
 
         public static DateOnly EnsureValidDbDate(DateOnly? date)

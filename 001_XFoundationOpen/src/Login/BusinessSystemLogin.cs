@@ -45,7 +45,7 @@ namespace XFoundationOpen.Login
             {
                 // Step one fetches the stored salt and a per-login dynamic salt for this system
                 // code.
-                var saltResult = (await apiClient.GetAsync<MGetSaltResult>("GetLoginSalt", $"systemCode={systemCode}"));
+                var saltResult = await apiClient.GetAsync<MGetSaltResult>("GetLoginSalt", $"systemCode={systemCode}");
                 // A null reply counts as failure and is reported as NullResult.
                 if (saltResult?.Result != EApiResult.Success)
                 {
