@@ -143,7 +143,7 @@ public static class XEnum
             }
             list.Add(new MEnumItem<T>()
             {
-                Value = (T)Convert.ChangeType(key, typeof(T)),
+                Value = key,
                 Title = enumDic[key]
             });
         }
