@@ -77,9 +77,9 @@ internal enum ReadState
 /// <summary>
 /// Short-backed, so any new value must stay within -32768 to 32767.
 /// </summary>
-internal enum ProtocolVersion : short
+internal enum DownloadHashKind : short
 {
-	Zero = 0,
+	None = 0,
 	Alpha = 1000,
 	Beta = 1200,
 	Gamma = 2022,

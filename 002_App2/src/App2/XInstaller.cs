@@ -31,21 +31,21 @@ namespace App2
         /// Maps a known kind to the fixed hash handed to the downloader. A kind with no entry
         /// yields an empty string, which StartDownload rejects.
         /// </summary>
-        private static string GetHash(ProtocolVersion kind)
+        private static string GetHash(DownloadHashKind kind)
         {
-            if (kind == ProtocolVersion.Alpha)
+            if (kind == DownloadHashKind.Alpha)
             {
                 return "c4f00db4f7400198df4107a1c2e816bb7a8107bc99e0c3ab4c40fe3ded213970";
             }
-            if (kind == ProtocolVersion.Beta)
+            if (kind == DownloadHashKind.Beta)
             {
                 return "c4f00db4f7400198df4107a1c2e816bb7a8107bc99e0c3ab4c40fe3ded213970";
             }
-            if (kind == ProtocolVersion.Gamma)
+            if (kind == DownloadHashKind.Gamma)
             {
                 return "1821577409C35B2B9505AC833E246376CC68A8262972100444010B57226F0940";
             }
-            if (kind == ProtocolVersion.Delta)
+            if (kind == DownloadHashKind.Delta)
             {
                 return "1bdcfc30fd8f711134ddc400c39c126a7678ed5717e9e3a320bbf4f4e4da2ed4";
             }
@@ -64,9 +64,9 @@ namespace App2
             System.Collections.Generic.List<string> arguments = new System.Collections.Generic.List<string>() {
                 request.Command.ToString().ToLowerInvariant()
             };
-            // A named hash kind takes precedence. Only with Zero is the literal Hash used, and
+            // A named hash kind takes precedence. Only with None is the literal Hash used, and
             // only when it is not empty.
-            if (request.HashKind != ProtocolVersion.Zero)
+            if (request.HashKind != DownloadHashKind.None)
             {
                 string hash = GetHash(request.HashKind);
                 if (string.IsNullOrEmpty(hash))
@@ -322,7 +322,7 @@ namespace App2
     /// </summary>
     internal class DownloadRequest
     {
-        private ProtocolVersion hashKind;
+        private DownloadHashKind hashKind;
 
         public TurnPhase Command
         {
@@ -330,7 +330,7 @@ namespace App2
             set => command = value;
         }
 
-        public ProtocolVersion HashKind
+        public DownloadHashKind HashKind
         {
             get => hashKind;
             set => hashKind = value;
