@@ -173,7 +173,7 @@ namespace AiPlayers
 
 		public void NotifyResult(ConsoleProcess process, OutputBuffer output)
 		{
-			if (output.Kind == SearchStage.Done)
+			if (output.Kind == OutputKind.StandardError)
 			{
 				output.TakeLine();
 				return;

@@ -86,11 +86,11 @@ internal enum DownloadHashKind : short
 	Delta = 5100,
 }
 
-internal enum SearchStage
+internal enum OutputKind
 {
 	Unset = 0,
-	Active = 1,
-	Done = 2,
+	StandardOutput = 1,
+	StandardError = 2,
 }
 
 internal enum TaskStatus

@@ -377,10 +377,10 @@ namespace App2
     /// </summary>
     internal class OutputBuffer
     {
-        private readonly SearchStage kind;
+        private readonly OutputKind kind;
         private System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
 
-        public OutputBuffer(SearchStage kind) => this.kind = kind;
+        public OutputBuffer(OutputKind kind) => this.kind = kind;
 
         internal void AddLine(string line)
         {
@@ -411,7 +411,7 @@ namespace App2
             }
         }
 
-        public SearchStage Kind => kind;
+        public OutputKind Kind => kind;
     }
     /// <summary>
     /// Runs a console program with all three standard streams redirected. A background loop passes
@@ -446,9 +446,10 @@ namespace App2
             Arguments = appArguments;
             // The working directory defaults to the executable's own folder.
             WorkingDirectory = string.IsNullOrEmpty(appWorkingDirectory) ? System.IO.Path.GetDirectoryName(appExe) : appWorkingDirectory;
-            // Output lines are tagged SearchStage.Active and error lines SearchStage.Done.
-            outputBuffer = new OutputBuffer(SearchStage.Active);
-            errorBuffer = new OutputBuffer(SearchStage.Done);
+            // Output lines are tagged OutputKind.StandardOutput and error lines
+            // OutputKind.StandardError.
+            outputBuffer = new OutputBuffer(OutputKind.StandardOutput);
+            errorBuffer = new OutputBuffer(OutputKind.StandardError);
             process = new System.Diagnostics.Process();
             System.Diagnostics.ProcessStartInfo startInfo = process.StartInfo;
             startInfo.FileName = FileName;
