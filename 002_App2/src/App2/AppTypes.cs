@@ -42,7 +42,7 @@ internal enum LoadState
 	Done = 2,
 }
 
-internal enum TurnPhase
+internal enum DownloadCommand
 {
 	Unset = 0,
 	Active = 1,

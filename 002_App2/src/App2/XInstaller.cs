@@ -324,7 +324,7 @@ namespace App2
     {
         private DownloadHashKind hashKind;
 
-        public TurnPhase Command
+        public DownloadCommand Command
         {
             get => command;
             set => command = value;
@@ -364,7 +364,7 @@ namespace App2
             get => reportProgress;
             set => reportProgress = value;
         }
-        private TurnPhase command = TurnPhase.Done;
+        private DownloadCommand command = DownloadCommand.Done;
         private string hash = string.Empty;
         private readonly System.Collections.Generic.List<string> servers = new System.Collections.Generic.List<string>();
         private string outputPath = string.Empty;
