@@ -3,7 +3,7 @@ using SkiaSharp;
 namespace AiPlayers
 {
     // 背板
-    internal class BackgroundDrawer : LineDrawer
+    internal class BackgroundDrawer : BoardDrawer
     {
         static SKColor backgroundColor = new SKColor(169, 181, 93);
         internal override void Draw(BoardLayout aBoardCanvas)

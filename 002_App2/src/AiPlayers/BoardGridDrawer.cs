@@ -9,7 +9,7 @@ namespace AiPlayers
     // ---------------------------
     // 棋盘
     // ---------------------------
-    internal class BoardGridDrawer : LineDrawer
+    internal class BoardGridDrawer : BoardDrawer
     {
         /// <summary>
         /// Passed by ref between helpers so the color, width, palace center and mark sizes set in

@@ -8,7 +8,7 @@ namespace AiPlayers
     // ---------------------------
     // 走子标记
     // ---------------------------
-    internal class LastMoveDrawer : LineDrawer
+    internal class LastMoveDrawer : BoardDrawer
     {
         // ----------------------------
         // 常量

@@ -8,7 +8,7 @@ namespace AiPlayers
 	/// <summary>
 	/// Draws every non-empty, valid square of the 10x9 board.
 	/// </summary>
-	internal class PieceRenderer : LineDrawer
+	internal class PieceRenderer : BoardDrawer
 	{
 		internal override void Draw(BoardLayout layout)
 		{

@@ -57,6 +57,6 @@ namespace App2
 			layout.GridTop = (layout.AvailableHeight - layout.GridHeight) / 2f;
 		}
 
-		private List<LineDrawer> drawers = new List<LineDrawer>();
+		private List<BoardDrawer> drawers = new List<BoardDrawer>();
 	}
 }

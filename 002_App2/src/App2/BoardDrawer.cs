@@ -4,7 +4,7 @@ using System.Collections.Generic;
 namespace App2
 {
     // 绘图元素
-    internal abstract class LineDrawer
+    internal abstract class BoardDrawer
     {
         //
         // 线
