@@ -15,9 +15,9 @@ namespace App2
         /// </summary>
         internal abstract void Draw(BoardLayout aBoardCanvas);
 
-        protected void QueueLine(LineSegment aTrunkPiece)
+        protected void QueueLine(LineSegment aLine)
         {
-            lines.Add(aTrunkPiece);
+            lines.Add(aLine);
         }
 
         protected void QueueLine(float x0, float y0, float x1, float y1, SKColor aColor, float aWidth)
@@ -29,10 +29,10 @@ namespace App2
         protected void FlushLines(SKCanvas canvas)
         {
             // Lines paint in queue order, so later lines cover earlier ones.
-            foreach (LineSegment tp in lines)
+            foreach (LineSegment line in lines)
             {
-                using SKPaint paint = CreatePaint(tp.GetColor(), tp.GetStrokeWidth(), SKPaintStyle.StrokeAndFill);
-                canvas.DrawLine(tp.GetStartX(), tp.GetStartY(), tp.GetEndX(), tp.GetEndY(), paint);
+                using SKPaint paint = CreatePaint(line.GetColor(), line.GetStrokeWidth(), SKPaintStyle.StrokeAndFill);
+                canvas.DrawLine(line.GetStartX(), line.GetStartY(), line.GetEndX(), line.GetEndY(), paint);
             }
             // The queue is emptied after painting so the next Draw does not repaint the same
             // lines.
