@@ -12,11 +12,11 @@ namespace AiPlayers
             random = new System.Random();
         }
 
-        protected new System.Collections.Generic.List<CChessOpen.Models.MMoveChess> GetPlayerType() => new App2.MoveGenerator(playout.GetBoard()).GenerateMoves(playout.WaitMoveColor);
+        protected System.Collections.Generic.List<CChessOpen.Models.MMoveChess> GetLegalMoves() => new App2.MoveGenerator(playout.GetBoard()).GenerateMoves(playout.WaitMoveColor);
 
-        protected new CChessOpen.Models.MMoveChess GetColor()
+        protected CChessOpen.Models.MMoveChess PickRandomMove()
         {
-            System.Collections.Generic.List<CChessOpen.Models.MMoveChess> list = GetPlayerType();
+            System.Collections.Generic.List<CChessOpen.Models.MMoveChess> list = GetLegalMoves();
             if (list.Count > 0)
             {
                 // Next(n) yields 0..n-1; for example, 35 moves give an index from 0 to 34.

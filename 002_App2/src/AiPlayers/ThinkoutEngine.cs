@@ -110,7 +110,7 @@ internal partial class ThinkoutEngine : RandomAiPlayer
 		else
 		{
 			ss.Fatal("Engine Thinkout Move task ID mismatch!!");
-			A(base.GetColor()); //由主线程接手
+			A(PickRandomMove()); //由主线程接手
 		}
 
 		// 更新标志（中间件）
