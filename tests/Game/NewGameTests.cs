@@ -20,7 +20,7 @@ public class NewGameTests : GameTest
 		Assert.Equal(32, playout.GetBoard().GetSquares(false).Count);
 		Assert.Equal(EChessColor.Red, playout.WaitMoveColor);
 		Assert.Equal(Black + "P1P1P1P1P/1C5C1/9/RNBAKABNR w - - 0 1", FenExporter.ToFen(playout.GetBoard(), playout.WaitMoveColor, playout.Round));
-		Assert.Equal(ECChessEngineType.elephant_eye, Assert.IsType<ThinkoutEngine>(playout.GetBlackPlayer()).GetPlayerType());
+		Assert.Equal(ECChessEngineType.elephant_eye, Assert.IsType<ThinkoutEngine>(playout.GetBlackPlayer()).GetEngineType());
 	}
 
 	[Theory]

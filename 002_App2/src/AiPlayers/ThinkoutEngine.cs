@@ -17,33 +17,34 @@ namespace AiPlayers;
 
 internal partial class ThinkoutEngine : RandomAiPlayer
 {
-	private readonly XLog ss = new(typeof(ThinkoutEngine));
+	private readonly XLog log = new(typeof(ThinkoutEngine));
 
 	/// <summary>
-	/// The engine type and level that GetPlayerType and GetColor hand to the engine manager.
+	/// The engine type and level that GetEngineType and GetEngineLevel hand to the engine manager.
 	/// </summary>
-	private readonly ECChessEngineType sy;
-	private readonly EEngineLevel sz;
+	private readonly ECChessEngineType engineType;
+	private readonly EEngineLevel engineLevel;
 
-	private readonly string su;
+	private readonly string name;
 
 	/// <summary>
-	/// sv: a request is pending; sw: its id; sx: the legal moves when it was made.
+	/// isRequestPending: a request is pending; requestId: its id; legalMoves: the legal moves
+	/// when it was made.
 	/// </summary>
-	private bool sv;
-	private int sw;
-	private List<MMoveChess> sx = [];
+	private bool isRequestPending;
+	private int requestId;
+	private List<MMoveChess> legalMoves = [];
 
 	public ThinkoutEngine(ECChessEngineType engineType, EEngineLevel level, Playout playout, EChessColor color) : base(EPlayerType.Engine, playout, color)
 	{
-		sy = engineType;
-		sz = level;
-		su = "计算机 (" + level.GetText() + ")";
+		this.engineType = engineType;
+		engineLevel = level;
+		name = "计算机 (" + level.GetText() + ")";
 		// The loop runs on a pool thread, so a game started from the UI thread does not poll on it.
 		Task.Run(() => ThinkLoop(playout));
 	}
 
-	private void A(MMoveChess move) => SubmitMove(move);
+	private void PlayMove(MMoveChess move) => SubmitMove(move);
 
 	/// <summary>
 	/// Polls every 10 ms until a new game replaces the playout as the hub's current one; exceptions
@@ -60,65 +61,65 @@ internal partial class ThinkoutEngine : RandomAiPlayer
 
 			try
 			{
-				// sv stays true from enqueue until ThinkOut, keeping one request pending.
-				if (!sv && pPlayout.WaitMoveColor == ((Player)this).GetColor())
+				// isRequestPending stays true from enqueue until ThinkOut, keeping one request pending.
+				if (!isRequestPending && pPlayout.WaitMoveColor == GetColor())
 				{
-					sx = new MoveGenerator(pPlayout.GetBoard()).GenerateMoves(((Player)this).GetColor());
+					legalMoves = new MoveGenerator(pPlayout.GetBoard()).GenerateMoves(GetColor());
 
-					if (sx.Count == 0)
+					if (legalMoves.Count == 0)
 					{
 						// No legal moves: pass under id 0, which ThinkOut's check matches.
-						sw = 0;
-						MMoveChess _playNoMove = new(((Player)this).GetColor(), EMoveChessType.giveUp);
-						ThinkOut(sw, [_playNoMove]);
+						requestId = 0;
+						MMoveChess noMove = new(GetColor(), EMoveChessType.giveUp);
+						ThinkOut(requestId, [noMove]);
 						continue;
 					}
 
-					sv = true;
-					sw = EngineManager.Instance.EnqueueRequest(GetPlayerType(), GetColor(), this, pPlayout);
+					isRequestPending = true;
+					requestId = EngineManager.Instance.EnqueueRequest(GetEngineType(), GetEngineLevel(), this, pPlayout);
 				}
 			}
 			catch (Exception ex)
 			{
-				ss.Error(ex);
+				log.Error(ex);
 			}
 		}
 	}
 
 
-	protected override string ComputeName() => su;
+	protected override string ComputeName() => name;
 
-	internal void ThinkOut(int p栈, List<MMoveChess> mRes)
+	internal void ThinkOut(int id, List<MMoveChess> moves)
 	{
-		MMoveChess? _mLast = mRes.LastOrDefault();
+		MMoveChess? bestMove = moves.LastOrDefault();
 
 		// 任务标识匹配
-		if (p栈 == sw && _mLast != null)
+		if (id == requestId && bestMove != null)
 		{
-			if (GetColor() <= EEngineLevel.Rank + 1 && mRes.Count > 0)
+			if (GetEngineLevel() <= EEngineLevel.Rank + 1 && moves.Count > 0)
 			{
 				// Random-pick chance: 76% at Unknown, 50% at Rank, 10% at Rank + 1.
-				int _iRatio = GetColor() == EEngineLevel.Unknown ? 76 : GetColor() == EEngineLevel.Rank ? 50 : 10;
-				if (Random.Shared.Next(100) < _iRatio)
+				int randomRatio = GetEngineLevel() == EEngineLevel.Unknown ? 76 : GetEngineLevel() == EEngineLevel.Rank ? 50 : 10;
+				if (Random.Shared.Next(100) < randomRatio)
 				{
 					// 随机选步
-					_mLast = mRes[Random.Shared.Next(mRes.Count)];
+					bestMove = moves[Random.Shared.Next(moves.Count)];
 				}
 			}
-			SubmitMove(_mLast);
+			SubmitMove(bestMove);
 		}
 		else
 		{
-			ss.Fatal("Engine Thinkout Move task ID mismatch!!");
-			A(PickRandomMove()); //由主线程接手
+			log.Fatal("Engine Thinkout Move task ID mismatch!!");
+			PlayMove(PickRandomMove()); //由主线程接手
 		}
 
 		// 更新标志（中间件）
-		sv = false;
+		isRequestPending = false;
 	}
 
 
-	internal new CChessOpen.ECChessEngineType GetPlayerType() => sy;
+	internal CChessOpen.ECChessEngineType GetEngineType() => engineType;
 
-	internal new EEngineLevel GetColor() => sz;
+	internal EEngineLevel GetEngineLevel() => engineLevel;
 }
