@@ -106,19 +106,19 @@ namespace AiPlayers
 		{
 			try
 			{
-				Player engine = this.settings.Ruleset;
-				new MMoveChess(engine.GetColor(), EMoveChessType.endEvaluate);
+				Player player = this.settings.Player;
+				new MMoveChess(player.GetColor(), EMoveChessType.endEvaluate);
 				if (found)
 				{
 					this.log.Infor("Got best move: " + move, null, 0L, null);
 					move = move.ToLower();
 					if (move == "draw")
 					{
-						this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.draw)];
+						this.candidateMoves = [new MMoveChess(player.GetColor(), EMoveChessType.draw)];
 					}
 					else if (move == "resign")
 					{
-						this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.giveUp)];
+						this.candidateMoves = [new MMoveChess(player.GetColor(), EMoveChessType.giveUp)];
 					}
 					else
 					{
@@ -128,9 +128,9 @@ namespace AiPlayers
 				else
 				{
 					this.log.Infor("No best move", null, 0L, null);
-					this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.cannotMove)];
+					this.candidateMoves = [new MMoveChess(player.GetColor(), EMoveChessType.cannotMove)];
 				}
-				this.settings.Ruleset.ThinkOut(this.settings.Depth, this.candidateMoves);
+				this.settings.Player.ThinkOut(this.settings.RequestId, this.candidateMoves);
 			}
 			finally
 			{
@@ -149,7 +149,7 @@ namespace AiPlayers
 			{
 				MChessPosition from = new MChessPosition(move.Substring(0, 2));
 				MChessPosition to = new MChessPosition(move.Substring(2, 2));
-				MMoveChess candidate = new MMoveChess(((Player)this.settings.Ruleset).GetColor(), from, to);
+				MMoveChess candidate = new MMoveChess(this.settings.Player.GetColor(), from, to);
 				this.candidateMoves.RemoveAll(existing => existing == candidate);
 				this.candidateMoves.Add(candidate);
 				result = true;

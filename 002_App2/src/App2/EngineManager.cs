@@ -83,7 +83,7 @@ namespace App2
 			return task;
 		}
 
-		internal int EnqueueRequest(ECChessEngineType engineType, EEngineLevel level, global::AiPlayers.ThinkoutEngine engine, Playout playout)
+		internal int EnqueueRequest(ECChessEngineType engineType, EEngineLevel level, global::AiPlayers.ThinkoutEngine player, Playout playout)
 		{
 			// Interlocked keeps ids unique across threads. Since nextId starts at 1, the first id
 			// is 2.
@@ -91,7 +91,7 @@ namespace App2
 			EngineSettings settings = new EngineSettings(id);
 			settings.EngineType = engineType;
 			settings.EngineLevel = level;
-			settings.Ruleset = engine;
+			settings.Player = player;
 			// The move records are copied at enqueue time, so later playout moves do not change
 			// this request.
 			settings.Moves = playout.GetMoveRecords().ToList<MoveRecord>();
@@ -130,7 +130,7 @@ namespace App2
 						this.log.Error(ex, null, 0L, null);
 						// The player gets an empty reply, so it plays its fallback move instead of
 						// waiting for ever.
-						settings.Ruleset.ThinkOut(settings.Depth, new List<CChessOpen.Models.MMoveChess>());
+						settings.Player.ThinkOut(settings.RequestId, new List<CChessOpen.Models.MMoveChess>());
 						// After a failure, such as a missing executable, the loop waits an extra 1
 						// s before taking the next request.
 						await global::System.Threading.Tasks.Task.Delay(1000);

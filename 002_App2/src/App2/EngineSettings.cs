@@ -6,7 +6,7 @@ namespace App2 {
         private readonly int mIndex;
         private ECChessEngineType m_engineType;
         private List<MoveRecord> mNodes;
-        private ThinkoutEngine _pikafish;
+        private ThinkoutEngine player;
         /// <summary>
         /// Starts at -1 until EngineLevel is assigned.
         /// </summary>
@@ -17,9 +17,9 @@ namespace App2 {
         }
 
         /// <summary>
-        /// Depth returns the index given to the constructor and never changes.
+        /// RequestId returns the index given to the constructor and never changes.
         /// </summary>
-        public int Depth {
+        public int RequestId {
             get { return mIndex; }
         }
         public ECChessEngineType EngineType {
@@ -30,9 +30,9 @@ namespace App2 {
             get { return m_engineLevel; }
             set { m_engineLevel = value; }
         }
-        public ThinkoutEngine Ruleset {
-            get { return _pikafish; }
-            set { _pikafish = value; }
+        public ThinkoutEngine Player {
+            get { return player; }
+            set { player = value; }
         }
         /// <summary>
         /// Null until assigned.
