@@ -107,7 +107,6 @@ namespace AiPlayers
 			try
 			{
 				Player player = this.settings.Player;
-				new MMoveChess(player.GetColor(), EMoveChessType.endEvaluate);
 				if (found)
 				{
 					this.log.Infor("Got best move: " + move, null, 0L, null);
