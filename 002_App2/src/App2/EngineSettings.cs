@@ -10,7 +10,7 @@ namespace App2 {
         /// <summary>
         /// Starts at -1 until EngineLevel is assigned.
         /// </summary>
-        private EEngineLevel m_engineLevel = (EEngineLevel)(-1);
+        private EEngineLevel m_engineLevel = EEngineLevel.Unknown;
 
         public EngineSettings(int index) {
             mIndex = index;

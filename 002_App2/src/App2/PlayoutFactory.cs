@@ -34,10 +34,10 @@ namespace App2
             {
                 RedIsHuman = true,
                 RedEngineType = ECChessEngineType.Unknown,
-                RedEngineLevel = (EEngineLevel)(-1),
+                RedEngineLevel = EEngineLevel.Unknown,
                 BlackIsHuman = false,
                 BlackEngineType = ECChessEngineType.elephant_eye,
-                BlackEngineLevel = (EEngineLevel)(-1),
+                BlackEngineLevel = EEngineLevel.Unknown,
                 HandicapType = EHandicapType.None,
                 UndoMode = EUndoMode.RoundAndHalf,
             };
