@@ -307,7 +307,7 @@ namespace App2
             };
             foreach (string folder in array)
             {
-                string candidate = System.IO.Path.Combine(directory, folder, "XInstaller.exe");
+                string candidate = System.IO.Path.Combine(directory, folder, DownloaderFileName);
                 if (System.IO.File.Exists(candidate))
                 {
                     return candidate;
@@ -516,7 +516,7 @@ namespace App2
                           else
                           {
                               // Pauses only when there was nothing to do.
-                              await System.Threading.Tasks.Task.Delay(10);
+                              await System.Threading.Tasks.Task.Delay(InputPollDelay);
                           }
                       }
                       catch (System.Exception ex)
