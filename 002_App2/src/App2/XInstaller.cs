@@ -297,7 +297,7 @@ namespace App2
             string directory = GetCurrentExeDirectory();
             // Folders are searched in this order and the first match wins; "." is the executable's
             // own folder.
-            string[] array = new string[6] {
+            string[] folders = new string[6] {
                 ".",
                 "Tool",
                 "Tools",
@@ -305,7 +305,7 @@ namespace App2
                 "Setups",
                 "XInstaller"
             };
-            foreach (string folder in array)
+            foreach (string folder in folders)
             {
                 string candidate = System.IO.Path.Combine(directory, folder, DownloaderFileName);
                 if (System.IO.File.Exists(candidate))
@@ -502,16 +502,16 @@ namespace App2
                               listener.NotifyResult(this, errorBuffer);
                               continue;
                           }
-                          string text;
+                          string input;
                           lock (this)
                           {
-                              text = ((inputQueue.Count <= 0) ? null : inputQueue.Dequeue());
+                              input = ((inputQueue.Count <= 0) ? null : inputQueue.Dequeue());
                           }
-                          if (text != null)
+                          if (input != null)
                           {
                               // Written as given, with no line ending added; callers supply the
                               // newline the program expects.
-                              process.StandardInput.Write(text);
+                              process.StandardInput.Write(input);
                           }
                           else
                           {
