@@ -71,7 +71,7 @@ namespace App2
         /// <summary>
         /// 第一种王见王的判断
         /// </summary>
-        private bool Check()
+        private bool AreKingsFacing()
         {
             // Facing generals: true when both kings stand on one column with no piece between
             // them. Red's king is always in rows 0 to 2 and Black's in rows 7 to 9, so scanning
@@ -144,7 +144,7 @@ namespace App2
                     try
                     {
                         _chessBoard.MovePiece(piece.Position, toPosition);
-                        if (Check() || IsInCheck(piece.Color))
+                        if (AreKingsFacing() || IsInCheck(piece.Color))
                         {
                             continue;
                         }
@@ -179,7 +179,7 @@ namespace App2
                     try
                     {
                         _chessBoard.MovePiece(piece.Position, toPosition);
-                        if (Check() || IsInCheck(piece.Color))
+                        if (AreKingsFacing() || IsInCheck(piece.Color))
                         {
                             continue;
                         }
@@ -227,7 +227,7 @@ namespace App2
                             try
                             {
                                 _chessBoard.MovePiece(piece.Position, toPosition);
-                                if (Check() || IsInCheck(piece.Color))
+                                if (AreKingsFacing() || IsInCheck(piece.Color))
                                 {
                                     continue;
                                 }
@@ -284,7 +284,7 @@ namespace App2
                     try
                     {
                         _chessBoard.MovePiece(piece.Position, toPosition);
-                        if (Check() || IsInCheck(piece.Color))
+                        if (AreKingsFacing() || IsInCheck(piece.Color))
                         {
                             continue;
                         }
@@ -361,7 +361,7 @@ namespace App2
             try
             {
                 _chessBoard.MovePiece(piece.Position, toPosition);
-                if (shouldSkipCheck && Check())
+                if (shouldSkipCheck && AreKingsFacing())
                 {
                     return toPositionPiece.IsEmpty;
                 }
@@ -395,7 +395,7 @@ namespace App2
             try
             {
                 _chessBoard.MovePiece(piece.Position, toPosition);
-                if (shouldSkipCheck && Check())
+                if (shouldSkipCheck && AreKingsFacing())
                 {
                     return;
                 }
@@ -546,7 +546,7 @@ namespace App2
                 try
                 {
                     _chessBoard.MovePiece(piece.Position, toPosition);
-                    if (Check() || IsInCheck(piece.Color))
+                    if (AreKingsFacing() || IsInCheck(piece.Color))
                     {
                         continue;
                     }
@@ -690,7 +690,7 @@ namespace App2
                 {
                     EPieceType pieceType = piece.PieceType;
                     // Kings, advisors and bishops cannot reach the other palace, so they are
-                    // skipped; facing kings are covered by Check.
+                    // skipped; facing kings are covered by AreKingsFacing.
                     if (!OpenTools.IsKing(pieceType) && !OpenTools.IsAdvisor(pieceType) &&
                         !OpenTools.IsBishop(pieceType))
                     {
