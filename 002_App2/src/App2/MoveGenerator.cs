@@ -308,24 +308,24 @@ namespace App2
             int column = piece.Position.Column;
             // A vertical slide keeps the rook on its column, so it cannot open a file between the
             // kings, and the facing-generals test is left out.
-            bool shouldSkipCheck = false;
+            bool shouldTestFacing = false;
             for (int sign = -1; sign < 2; sign += 2)
             {
                 int multiplier = 1;
                 // Steps outward one square at a time, with multiplier 1, 2, 3 and so on, until the
                 // helper says to stop.
-                while (GenChessMovesOfRook(sign * multiplier++, 0, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfRook(sign * multiplier++, 0, row, column, shouldTestFacing, piece))
                 {
                 }
             }
 
             // A sideways slide matters for facing generals only when the rook leaves a column the
             // kings can share, columns 3 to 5.
-            shouldSkipCheck = column > 2 && column < 6;
+            shouldTestFacing = column > 2 && column < 6;
             for (int sign = -1; sign < 2; sign += 2)
             {
                 int multiplier = 1;
-                while (GenChessMovesOfRook(0, sign * multiplier++, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfRook(0, sign * multiplier++, row, column, shouldTestFacing, piece))
                 {
                 }
             }
@@ -339,7 +339,7 @@ namespace App2
           int offsetColumn,
           int row,
           int column,
-          bool shouldSkipCheck,
+          bool shouldTestFacing,
           MPiece piece)
         {
             // Returns true only when the target was empty, so the scan continues. It stops at the
@@ -361,7 +361,7 @@ namespace App2
             try
             {
                 _chessBoard.MovePiece(piece.Position, toPosition);
-                if (shouldSkipCheck && AreKingsFacing())
+                if (shouldTestFacing && AreKingsFacing())
                 {
                     return toPositionPiece.IsEmpty;
                 }
@@ -388,14 +388,14 @@ namespace App2
           MChessPosition toPosition,
           int row,
           int column,
-          bool shouldSkipCheck,
+          bool shouldTestFacing,
           MPiece piece)
         {
             Push();
             try
             {
                 _chessBoard.MovePiece(piece.Position, toPosition);
-                if (shouldSkipCheck && AreKingsFacing())
+                if (shouldTestFacing && AreKingsFacing())
                 {
                     return;
                 }
@@ -421,7 +421,7 @@ namespace App2
           int offsetColumn,
           int row,
           int column,
-          bool shouldSkipCheck,
+          bool shouldTestFacing,
           MPiece piece)
         {
             // Non-capturing phase: the scan continues over empty squares and stops at the first
@@ -438,7 +438,7 @@ namespace App2
                 return false;
             }
 
-            GenChessMovesOfCannon(toPosition, row, column, shouldSkipCheck, piece);
+            GenChessMovesOfCannon(toPosition, row, column, shouldTestFacing, piece);
             return chess.IsEmpty;
         }
 
@@ -450,7 +450,7 @@ namespace App2
           int offsetColumn,
           int row,
           int column,
-          bool shouldSkipCheck,
+          bool shouldTestFacing,
           MPiece piece)
         {
             // Capturing phase: empty squares are skipped, and the first piece past the screen ends
@@ -469,7 +469,7 @@ namespace App2
 
             if (mPiece.Color == OpenTools.GetOpponentColor(piece.Color))
             {
-                GenChessMovesOfCannon(toPosition, row, column, shouldSkipCheck, piece);
+                GenChessMovesOfCannon(toPosition, row, column, shouldTestFacing, piece);
             }
 
             return false;
@@ -482,31 +482,31 @@ namespace App2
         {
             int row = piece.Position.Row;
             int column = piece.Position.Column;
-            bool shouldSkipCheck = false;
+            bool shouldTestFacing = false;
             for (int sign = -1; sign < 2; sign += 2)
             {
                 int multiplier = 1;
-                while (GenChessMovesOfCannon(sign * multiplier++, 0, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfCannon(sign * multiplier++, 0, row, column, shouldTestFacing, piece))
                 {
                 }
 
                 // multiplier is not reset, so this loop starts on the square just beyond the
                 // screen.
-                while (GenChessMovesOfCannonPartOfIterator(sign * multiplier++, 0, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfCannonPartOfIterator(sign * multiplier++, 0, row, column, shouldTestFacing, piece))
                 {
                 }
             }
 
             // Same column rule as for the rook.
-            shouldSkipCheck = column > 2 && column < 6;
+            shouldTestFacing = column > 2 && column < 6;
             for (int sign = -1; sign < 2; sign += 2)
             {
                 int multiplier = 1;
-                while (GenChessMovesOfCannon(0, sign * multiplier++, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfCannon(0, sign * multiplier++, row, column, shouldTestFacing, piece))
                 {
                 }
 
-                while (GenChessMovesOfCannonPartOfIterator(0, sign * multiplier++, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfCannonPartOfIterator(0, sign * multiplier++, row, column, shouldTestFacing, piece))
                 {
                 }
             }
