@@ -660,7 +660,7 @@ namespace App2
             }
 
             return _chessMoveList.Any<MMoveChess>(
-                (Func<MMoveChess, bool>)(move => move == moveChess));
+                move => move == moveChess);
         }
 
         /// <summary>
