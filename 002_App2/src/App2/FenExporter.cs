@@ -17,15 +17,15 @@ namespace App2 {
                 string str = string.Empty;
                 int zCount = 0;
                 for (int col = 0; col < 9; col++) {
-                    MPiece MPiece = board.GetPieceAt(row, col);
-                    if (MPiece.IsEmpty) {
+                    MPiece piece = board.GetPieceAt(row, col);
+                    if (piece.IsEmpty) {
                         zCount++;
                     }
                     else {
                         // Flush pending empties before the piece so the count stays in front of
                         // it.
                         FlushEmptyCount(ref zCount, ref str);
-                        str += ToFenChar(MPiece);
+                        str += ToFenChar(piece);
                     }
                 }
                 // Empties at the end of a row would be lost without this flush.
@@ -79,11 +79,11 @@ namespace App2 {
             if (list.Count == 0) {
                 return string.Empty;
             }
-            List<string> list2 = new List<string>();
+            List<string> moves = new List<string>();
             MoveRecord startRecord = list.First();
             EChessColor color = EChessColor.Red;
-            for (int num = list.Count - 1; num >= 0; num--) {
-                MoveRecord record = list[num];
+            for (int i = list.Count - 1; i >= 0; i--) {
+                MoveRecord record = list[i];
                 if (record.HasCapturedPiece()) {
                     startRecord = record;
                     color = OpenTools.GetOpponentColor(record.PlayerColor);
@@ -92,15 +92,15 @@ namespace App2 {
                 if (record.IsVaidMove) {
                     // Inserting at the front puts the moves back in play order, since the loop
                     // runs backwards.
-                    list2.Insert(0, $"{record.From}{record.To}");
+                    moves.Insert(0, $"{record.From}{record.To}");
                 }
             }
             // A round of 0 or less is written as 1.
-            string text = ToFen(startRecord.GetBoard(), color, Math.Max(1, startRecord.Round));
-            if (list2.Count > 0) {
-                return text + " moves " + string.Join(" ", list2.ToArray());
+            string fen = ToFen(startRecord.GetBoard(), color, Math.Max(1, startRecord.Round));
+            if (moves.Count > 0) {
+                return fen + " moves " + string.Join(" ", moves.ToArray());
             }
-            return text;
+            return fen;
         }
     }
 }
