@@ -15,7 +15,7 @@ namespace CChessShared.ClientCore
         /// <summary>
         /// Last move made. It stays this invalid placeholder until the first move.
         /// </summary>
-        private MMoveChess ptNetMove = new(EChessColor.Invalid, EMoveChessType.Other);
+        private MMoveChess lastMove = new(EChessColor.Invalid, EMoveChessType.Other);
         private MPiece ptRemPiece = MPiece.InvalidPiece;
         private Board board;
         private EBoardOrientation orientation;
@@ -110,11 +110,11 @@ namespace CChessShared.ClientCore
 
         internal MMoveChess GetLastMove()
         {
-            return ptNetMove;
+            return lastMove;
         }
-        private void SetLastMove(MMoveChess aNetMove)
+        private void SetLastMove(MMoveChess aMove)
         {
-            ptNetMove = aNetMove;
+            lastMove = aMove;
         }
 
         internal MPiece GetCapturedPiece()
