@@ -39,7 +39,7 @@ namespace App2
 			return board;
 		}
 
-		public MPiece GetPiece()
+		public MPiece GetCapturedPiece()
 		{
 			return capturedPiece;
 		}
@@ -50,7 +50,7 @@ namespace App2
 		/// </summary>
 		public bool HasCapturedPiece()
 		{
-			return !GetPiece().IsInvalid && !GetPiece().IsEmpty;
+			return !GetCapturedPiece().IsInvalid && !GetCapturedPiece().IsEmpty;
 		}
 	}
 }
