@@ -45,8 +45,8 @@ namespace AiPlayers {
             return LoadFile(false, XEnum.GetText(e));
         }
 
-        public string GetEngineCommand(ECChessEngineType eECChessEngineType, string fen) {
-            return this.ResolveExecutablePath(eECChessEngineType, fen);
+        public string GetEngineCommand(ECChessEngineType engineType, string engineKey) {
+            return this.ResolveExecutablePath(engineType, engineKey);
         }
     }
 }

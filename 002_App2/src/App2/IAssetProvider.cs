@@ -19,7 +19,7 @@ namespace App2
         /// </summary>
         byte[] LoadSound(ESoundEffect playSound);
 
-        string GetEngineCommand(ECChessEngineType engineType, string imageName);
+        string GetEngineCommand(ECChessEngineType engineType, string engineKey);
 
         /// <summary>
         /// 获取一个工具类
@@ -33,10 +33,10 @@ namespace App2
         /// <summary>
         /// 设置一个工具类
         /// </summary>
-        public static void SetCurrent(IAssetProvider playSoundHelper)
+        public static void SetCurrent(IAssetProvider provider)
         {
             // Replaces the provider for every caller, so the last call wins.
-            currentProvider = playSoundHelper;
+            currentProvider = provider;
         }
     }
 }
