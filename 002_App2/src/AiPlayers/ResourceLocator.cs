@@ -13,22 +13,22 @@ namespace AiPlayers {
         private const string ImageExtension = ".png";
         private const string AudioExtension = ".wav";
 
-        private const string audios = "Audios";
+        private const string AudiosFolderName = "Audios";
 
         private string mImgFolder;
-        private string audiosuris;
+        private string audiosFolder;
 
         internal ResourceLocator() {
             // Registers itself through SetCurrent before the paths are set.
             IAssetProvider.SetCurrent(this);
 
             mImgFolder = Path.Combine(appFolder, ImagesFolderName);
-            audiosuris = Path.Combine(appFolder, audios);
+            audiosFolder = Path.Combine(appFolder, AudiosFolderName);
         }
 
         private byte[] LoadFile(bool isImage, string resourceName) {
             // Path is folder plus name plus extension, e.g. "Images" and "x" give Images/x.png.
-            string fullPath = Path.Combine(isImage ? mImgFolder : this.audiosuris, resourceName + (isImage ? ImageExtension : AudioExtension));
+            string fullPath = Path.Combine(isImage ? mImgFolder : this.audiosFolder, resourceName + (isImage ? ImageExtension : AudioExtension));
             // A missing file returns a zero-length array instead of throwing.
             if (!File.Exists(fullPath)) {
                 return new byte[0];
