@@ -16,8 +16,7 @@ namespace App2
         {
             System.Collections.Generic.List<XFoundation.Gui.MSystemService> list = new System.Collections.Generic.List<XFoundation.Gui.MSystemService>();
             System.ServiceProcess.ServiceController[] services = System.ServiceProcess.ServiceController.GetServices();
-            System.ServiceProcess.ServiceController[] array = services;
-            foreach (System.ServiceProcess.ServiceController controller in array)
+            foreach (System.ServiceProcess.ServiceController controller in services)
             {
                 // Values are copied now; the controllers are not kept.
                 list.Add(new XFoundation.Gui.MSystemService() {
@@ -33,8 +32,7 @@ namespace App2
         private static System.ServiceProcess.ServiceController FindController(string serviceName)
         {
             System.ServiceProcess.ServiceController[] services = System.ServiceProcess.ServiceController.GetServices();
-            System.ServiceProcess.ServiceController[] array = services;
-            foreach (System.ServiceProcess.ServiceController controller in array)
+            foreach (System.ServiceProcess.ServiceController controller in services)
             {
                 if (controller.ServiceName.Equals(serviceName, System.StringComparison.InvariantCultureIgnoreCase))
                 {
