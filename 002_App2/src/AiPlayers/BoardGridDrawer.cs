@@ -47,15 +47,15 @@ namespace AiPlayers
             state.StrokeWidth = 1f;
             // The outer frame sits a fifth of a cell outside the grid. Example: with a 50-wide
             // cell, the frame is 10 left of GridLeft.
-            float pres2 = state.Context.CellWidth / 5;
-            float pres3 = state.Context.CellHeight / 5;
+            float frameOffsetX = state.Context.CellWidth / 5;
+            float frameOffsetY = state.Context.CellHeight / 5;
             // Frame width scales with the cell but never drops below 2. Example: a 60-wide cell
             // gives 3, and a 30-wide cell gives 2.
             state.StrokeWidth = Math.Max(2, state.Context.CellWidth / 20);
-            AddLine(state.Context.GridLeft - pres2, state.Context.GridTop - pres3, state.Context.GridRight + pres2, state.Context.GridTop - pres3, ref state);
-            AddLine(state.Context.GridLeft - pres2, state.Context.GridTop - pres3, state.Context.GridLeft - pres2, state.Context.GridBottom + pres3, ref state);
-            AddLine(state.Context.GridLeft - pres2, state.Context.GridBottom + pres3, state.Context.GridRight + pres2, state.Context.GridBottom + pres3, ref state);
-            AddLine(state.Context.GridRight + pres2, state.Context.GridTop - pres3, state.Context.GridRight + pres2, state.Context.GridBottom + pres3, ref state);
+            AddLine(state.Context.GridLeft - frameOffsetX, state.Context.GridTop - frameOffsetY, state.Context.GridRight + frameOffsetX, state.Context.GridTop - frameOffsetY, ref state);
+            AddLine(state.Context.GridLeft - frameOffsetX, state.Context.GridTop - frameOffsetY, state.Context.GridLeft - frameOffsetX, state.Context.GridBottom + frameOffsetY, ref state);
+            AddLine(state.Context.GridLeft - frameOffsetX, state.Context.GridBottom + frameOffsetY, state.Context.GridRight + frameOffsetX, state.Context.GridBottom + frameOffsetY, ref state);
+            AddLine(state.Context.GridRight + frameOffsetX, state.Context.GridTop - frameOffsetY, state.Context.GridRight + frameOffsetX, state.Context.GridBottom + frameOffsetY, ref state);
             // The inner grid, palaces and marks all use width 1.
             state.StrokeWidth = 1f;
             // 横线
@@ -156,7 +156,7 @@ namespace AiPlayers
             // Lines are flushed before the emblems so the images lie on top of the grid.
             FlushLines(state.Context.Canvas);
             // 棋局图标
-            List<SKImage?> imageUrls = new List<SKImage?>()
+            List<SKImage?> images = new List<SKImage?>()
             {
                 PieceImageCache.Instance.GetImage(EBoardImageType.ChuJu,EChessColor.Invalid),
                 PieceImageCache.Instance.GetImage(EBoardImageType.HaoJu,EChessColor.Invalid),
@@ -187,7 +187,7 @@ namespace AiPlayers
             for (int i = 0; i < imageRectes.Count; i++)
             {
                 // Images pair with rectangles by index. A null image leaves that spot blank.
-                SKImage? image = imageUrls[i];
+                SKImage? image = images[i];
                 SKRect rect = imageRectes[i];
                 if (image != null)
                     state.Context.Canvas.DrawImage(image, rect);
