@@ -61,7 +61,7 @@ namespace AiPlayers
             // 横线
             for (int index = 0; index < state.Context.Rows + 1;index++)
             {
-                float lineY = state.Context.GridTop + (float)index * state.Context.CellHeight;
+                float lineY = state.Context.GridTop + index * state.Context.CellHeight;
                 // In vertical orientation these lines run across the whole board. Otherwise only
                 // the two edge lines run through, and the inner ones break at the river.
                 if (state.Context.IsVerticalOrientation || index== 0 || index == state.Context.Rows)
@@ -78,7 +78,7 @@ namespace AiPlayers
             // 竖线
             for (int index = 0; index < state.Context.Columns + 1; index++)
             {
-                float lineX = state.Context.GridLeft + (float)index * state.Context.CellWidth;
+                float lineX = state.Context.GridLeft + index * state.Context.CellWidth;
                 // Mirror of the loop above: in vertical orientation the inner columns break at the
                 // river between rows 4 and 5, and the edge columns run through.
                 if (!state.Context.IsVerticalOrientation || index == 0 || index == state.Context.Columns)
@@ -227,8 +227,8 @@ namespace AiPlayers
                 return;
             }
             // xF and yF are ±1 and point the arms away from the intersection.
-            AddLine(vx, vy, vx + aDrawing.MarkLengthX * (float)xF, vy, ref aDrawing);
-            AddLine(vx, vy, vx, vy + aDrawing.MarkLengthY * (float)yF, ref aDrawing);
+            AddLine(vx, vy, vx + aDrawing.MarkLengthX * xF, vy, ref aDrawing);
+            AddLine(vx, vy, vx, vy + aDrawing.MarkLengthY * yF, ref aDrawing);
         }
     }
 }

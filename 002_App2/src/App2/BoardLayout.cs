@@ -154,7 +154,7 @@ namespace App2
 					displayRow = position.Column;
 					displayColumn = position.Row;
 				}
-				result = new SKPoint(this.GridLeft + (float)displayColumn * this.CellWidth, this.GridTop + (float)displayRow * this.CellHeight);
+				result = new SKPoint(this.GridLeft + displayColumn * this.CellWidth, this.GridTop + displayRow * this.CellHeight);
 			}
 			return result;
 		}
