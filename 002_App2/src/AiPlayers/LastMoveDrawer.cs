@@ -41,7 +41,6 @@ namespace AiPlayers
             // The stroke is a tenth of that half-side, clamped to 2..6. Example: an 80×60 cell
             // gives half-side 30 and stroke 3; a 200 cell gives 10, clamped to 6.
             val.StrokeWidth = Math.Max(2, Math.Min(MaxStrokeWidth, MaxSideLeng / 10));
-            CreatePaint(val.Color, val.StrokeWidth, SKPaintStyle.Stroke);
 
             // Arms are a fifth of the half-side. Example: a half-side of 30 gives arms of 6.
             val.ArmLength = MaxSideLeng / 5f;
