@@ -29,7 +29,7 @@ namespace AiPlayers
 
         private void DrawHighlight(BoardLayout aBoardCanvas, MChessPosition aPosition, SKColor aColor)
         {
-            HighlightState val = new HighlightState()
+            HighlightState highlight = new HighlightState()
             {
                 Drawer = this,
                 Color = aColor
@@ -40,16 +40,16 @@ namespace AiPlayers
             float MaxSideLeng = Math.Min(aBoardCanvas.CellWidth, aBoardCanvas.CellHeight) / 2;
             // The stroke is a tenth of that half-side, clamped to 2..6. Example: an 80×60 cell
             // gives half-side 30 and stroke 3; a 200 cell gives 10, clamped to 6.
-            val.StrokeWidth = Math.Max(2, Math.Min(MaxStrokeWidth, MaxSideLeng / 10));
+            highlight.StrokeWidth = Math.Max(2, Math.Min(MaxStrokeWidth, MaxSideLeng / 10));
 
             // Arms are a fifth of the half-side. Example: a half-side of 30 gives arms of 6.
-            val.ArmLength = MaxSideLeng / 5f;
+            highlight.ArmLength = MaxSideLeng / 5f;
             // Corners are inset by the stroke width from the box edge, and the direction signs
             // turn the arms inward.
-            DrawCorner(point.X - MaxSideLeng + val.StrokeWidth, point.Y - MaxSideLeng + val.StrokeWidth, 1, 1, ref val);
-            DrawCorner(point.X + MaxSideLeng - val.StrokeWidth, point.Y - MaxSideLeng + val.StrokeWidth, -1, 1, ref val);
-            DrawCorner(point.X + MaxSideLeng - val.StrokeWidth, point.Y + MaxSideLeng - val.StrokeWidth, -1, -1, ref val);
-            DrawCorner(point.X - MaxSideLeng + val.StrokeWidth, point.Y + MaxSideLeng - val.StrokeWidth, 1, -1, ref val);
+            DrawCorner(point.X - MaxSideLeng + highlight.StrokeWidth, point.Y - MaxSideLeng + highlight.StrokeWidth, 1, 1, ref highlight);
+            DrawCorner(point.X + MaxSideLeng - highlight.StrokeWidth, point.Y - MaxSideLeng + highlight.StrokeWidth, -1, 1, ref highlight);
+            DrawCorner(point.X + MaxSideLeng - highlight.StrokeWidth, point.Y + MaxSideLeng - highlight.StrokeWidth, -1, -1, ref highlight);
+            DrawCorner(point.X - MaxSideLeng + highlight.StrokeWidth, point.Y + MaxSideLeng - highlight.StrokeWidth, 1, -1, ref highlight);
         }
 
         internal override void Draw(BoardLayout aBoardCanvas)
