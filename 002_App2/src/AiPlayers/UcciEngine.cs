@@ -272,7 +272,7 @@ namespace AiPlayers
 		internal bool IsTimedOut
 		{
 			// The engine counts as timed out after more than 20,000 ms without activity.
-			get { return global::System.Environment.TickCount64 - this.lastActivity > 20000L; }
+			get { return global::System.Environment.TickCount64 - this.lastActivity > IdleTimeoutSeconds * 1000L; }
 		}
 
 		internal bool IsUciOk
