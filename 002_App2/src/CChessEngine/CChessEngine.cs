@@ -57,7 +57,7 @@ namespace CChessEngine {
         }
 
         private int EngineLevelToNodes (EEngineLevel level) {
-            var levelTable = new int[] { 1, 5, 10, FREE_ENGINE_AFTER_IDLE_SECONDS, 50, 100, 200, 500, 1000, 2000, 5000, 10000, 20000, 50000 };
+            var levelTable = new int[] { 1, 5, 10, 20, 50, 100, 200, 500, 1000, 2000, 5000, 10000, 20000, 50000 };
             var levelIndex = (int) level - 1;
             if (levelIndex >= 0 && levelIndex < levelTable.Length) return levelTable[levelIndex];
             return 1000000;
