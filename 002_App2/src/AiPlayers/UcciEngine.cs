@@ -177,15 +177,15 @@ namespace AiPlayers
 				output.TakeLine();
 				return;
 			}
-			string text = output.TakeLine();
-			if (string.IsNullOrWhiteSpace(text))
+			string line = output.TakeLine();
+			if (string.IsNullOrWhiteSpace(line))
 			{
 				return;
 			}
-			string[] parts = text.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+			string[] parts = line.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 			if (parts.Length == 0)
 			{
-				this.log.Warn("Got empty ressponse: " + text, null, 0L, null);
+				this.log.Warn("Got empty ressponse: " + line, null, 0L, null);
 				return;
 			}
 			string keyword = parts[0];
