@@ -26,14 +26,14 @@ namespace XFoundation.Gui
         {
             try
             {
-                System.Diagnostics.ProcessStartInfo value = new System.Diagnostics.ProcessStartInfo(filename) {
+                System.Diagnostics.ProcessStartInfo startInfo = new System.Diagnostics.ProcessStartInfo(filename) {
                     UseShellExecute = true
                 };
                 if (admin)
                 {
-                    value.Verb = "runas";
+                    startInfo.Verb = "runas";
                 }
-                using System.Diagnostics.Process process = System.Diagnostics.Process.Start(value);
+                using System.Diagnostics.Process process = System.Diagnostics.Process.Start(startInfo);
                 if (process is not null)
                 {
                     if (waitExit)
