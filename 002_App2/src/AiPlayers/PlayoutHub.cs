@@ -113,11 +113,11 @@ namespace AiPlayers
 		{
 			// Each observer runs in its own try block, so one throwing listener neither stops the
 			// rest nor reaches the caller. Its exception is discarded.
-			observers.ForEach((AClientNotifier) =>
+			observers.ForEach((observer) =>
 			{
 				try
 				{
-					AClientNotifier.OnNewPlayout(playout);
+					observer.OnNewPlayout(playout);
 				}
 				catch (Exception)
 				{
@@ -130,11 +130,11 @@ namespace AiPlayers
 		{
 			// Same isolation as OnNewPlayout. This runs inside Playout.TryMakeMove after the move
 			// has been fully recorded.
-			observers.ForEach((AClientNotifier) =>
+			observers.ForEach((observer) =>
 			{
 				try
 				{
-					AClientNotifier.OnPutPiece(playout, move);
+					observer.OnPutPiece(playout, move);
 				}
 				catch (Exception)
 				{
