@@ -76,20 +76,20 @@ namespace App2
             // Facing generals: true when both kings stand on one column with no piece between
             // them. Red's king is always in rows 0 to 2 and Black's in rows 7 to 9, so scanning
             // upward from Red covers the gap. A missing king gives false.
-            MPiece piece = _chessBoard.FindGeneral(EChessColor.Red);
-            MPiece piece2 = _chessBoard.FindGeneral(EChessColor.Black);
-            if (piece == null || piece2 == null)
+            MPiece redKing = _chessBoard.FindGeneral(EChessColor.Red);
+            MPiece blackKing = _chessBoard.FindGeneral(EChessColor.Black);
+            if (redKing == null || blackKing == null)
             {
                 return false;
             }
 
-            int column = piece.Position.Column;
-            if (column != piece2.Position.Column)
+            int column = redKing.Position.Column;
+            if (column != blackKing.Position.Column)
             {
                 return false;
             }
 
-            for (int row = piece.Row + 1; row < piece2.Row; row++)
+            for (int row = redKing.Row + 1; row < blackKing.Row; row++)
             {
                 EChessColor color = _chessBoard.GetPieceAt(row, column).Color;
                 // Empty squares carry neither colour, so only real pieces block.
@@ -678,7 +678,7 @@ namespace App2
 
             // The opponent scan reuses the shared list, so the caller's partly built list is saved
             // here and restored in finally.
-            List<MMoveChess> source = _chessMoveList.ToList<MMoveChess>();
+            List<MMoveChess> savedMoves = _chessMoveList.ToList<MMoveChess>();
             try
             {
                 // Without a king the position is (-1, -1), which no move reaches, so the answer is
@@ -724,7 +724,7 @@ namespace App2
             }
             finally
             {
-                _chessMoveList = source;
+                _chessMoveList = savedMoves;
                 // The flag was on once this method passed its first test, so on is the state to
                 // restore.
                 _shouldCheckChecking = true;
