@@ -6,10 +6,10 @@ namespace AiPlayers
     internal class BackgroundDrawer : BoardDrawer
     {
         static SKColor backgroundColor = new SKColor(169, 181, 93);
-        internal override void Draw(BoardLayout aBoardCanvas)
+        internal override void Draw(BoardLayout aLayout)
         {
             // Clearing fills the whole canvas, so anything drawn before this is lost.
-            aBoardCanvas.Canvas.Clear(backgroundColor);
+            aLayout.Canvas.Clear(backgroundColor);
         }
     }
 }

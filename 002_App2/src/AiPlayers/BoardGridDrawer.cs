@@ -37,11 +37,11 @@ namespace AiPlayers
 
             public float MarkOffsetY;
         }
-        internal override void Draw(BoardLayout aBoardCanvas)
+        internal override void Draw(BoardLayout aLayout)
         {
             GridDrawState state = default(GridDrawState);
             state.Drawer = this;
-            state.Context = aBoardCanvas;
+            state.Context = aLayout;
             // 大线条
             state.Color = SKColors.Black;
             state.StrokeWidth = 1f;

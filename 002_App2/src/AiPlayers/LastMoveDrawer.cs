@@ -27,7 +27,7 @@ namespace AiPlayers
             public float StrokeWidth;    // 线条宽度
         }
 
-        private void DrawHighlight(BoardLayout aBoardCanvas, MChessPosition aPosition, SKColor aColor)
+        private void DrawHighlight(BoardLayout aLayout, MChessPosition aPosition, SKColor aColor)
         {
             HighlightState highlight = new HighlightState()
             {
@@ -35,9 +35,9 @@ namespace AiPlayers
                 Color = aColor
             };
 
-            SKPoint point = aBoardCanvas.PositionToPoint(aPosition);
+            SKPoint point = aLayout.PositionToPoint(aPosition);
             // Half the smaller cell side, so the box still fits a non-square cell.
-            float MaxSideLeng = Math.Min(aBoardCanvas.CellWidth, aBoardCanvas.CellHeight) / 2;
+            float MaxSideLeng = Math.Min(aLayout.CellWidth, aLayout.CellHeight) / 2;
             // The stroke is a tenth of that half-side, clamped to 2..6. Example: an 80×60 cell
             // gives half-side 30 and stroke 3; a 200 cell gives 10, clamped to 6.
             highlight.StrokeWidth = Math.Max(2, Math.Min(MaxStrokeWidth, MaxSideLeng / 10));
@@ -52,19 +52,19 @@ namespace AiPlayers
             DrawCorner(point.X - MaxSideLeng + highlight.StrokeWidth, point.Y + MaxSideLeng - highlight.StrokeWidth, 1, -1, ref highlight);
         }
 
-        internal override void Draw(BoardLayout aBoardCanvas)
+        internal override void Draw(BoardLayout aLayout)
         {
-            var move = aBoardCanvas.PendingMove;
+            var move = aLayout.PendingMove;
             // Only a valid move with both ends on the board is marked: the From square in yellow,
             // the To square in blue.
             if (move.IsVaidMove && move.From.IsOnBoard && move.To.IsOnBoard)
             {
-                DrawHighlight(aBoardCanvas, move.From, SKColors.Yellow);
-                DrawHighlight(aBoardCanvas, move.To, SKColors.Blue);
+                DrawHighlight(aLayout, move.From, SKColors.Yellow);
+                DrawHighlight(aLayout, move.To, SKColors.Blue);
             }
             
             // Runs even when nothing was queued, and then paints nothing.
-            FlushLines(aBoardCanvas.Canvas);
+            FlushLines(aLayout.Canvas);
         }
 
         private void DrawCorner(float x, float y, int dirX, int dirY, ref HighlightState aDrawing)

@@ -13,7 +13,7 @@ namespace App2
         /// <summary>
         /// Each drawer queues lines during Draw and must call FlushLines to paint them.
         /// </summary>
-        internal abstract void Draw(BoardLayout aBoardCanvas);
+        internal abstract void Draw(BoardLayout aLayout);
 
         protected void QueueLine(LineSegment aLine)
         {
