@@ -40,8 +40,8 @@ namespace App2
 			// Adds one cell of margin on each side. Example: width 1000 in a vertical board gives
 			// 1000/10 = 100 per cell. If 100*11 exceeds a height of 900, the cell becomes 900/11,
 			// about 81.8.
-			float totalColumns = global::System.Convert.ToSingle(layout.Columns + 2);
-			float totalRows = global::System.Convert.ToSingle(layout.Rows + 2);
+			float totalColumns = layout.Columns + 2;
+			float totalRows = layout.Rows + 2;
 			float cellSize;
 			layout.CellWidth = cellSize = layout.AvailableWidth / totalColumns;
 			layout.CellHeight = cellSize;
@@ -50,8 +50,8 @@ namespace App2
 				layout.CellWidth = cellSize = layout.AvailableHeight / totalRows;
 				layout.CellHeight = cellSize;
 			}
-			layout.GridWidth = layout.CellWidth * global::System.Convert.ToSingle(layout.Columns);
-			layout.GridHeight = layout.CellHeight * global::System.Convert.ToSingle(layout.Rows);
+			layout.GridWidth = layout.CellWidth * layout.Columns;
+			layout.GridHeight = layout.CellHeight * layout.Rows;
 			// Centres the grid in whatever space the square cells leave over.
 			layout.GridLeft = (layout.AvailableWidth - layout.GridWidth) / 2f;
 			layout.GridTop = (layout.AvailableHeight - layout.GridHeight) / 2f;
