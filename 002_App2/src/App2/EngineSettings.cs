@@ -3,7 +3,7 @@ using CChessOpen;
 
 namespace App2 {
     internal partial class EngineSettings {
-        private readonly int mIndex;
+        private readonly int mRequestId;
         private ECChessEngineType m_engineType;
         private List<MoveRecord> mNodes;
         private ThinkoutEngine player;
@@ -12,15 +12,15 @@ namespace App2 {
         /// </summary>
         private EEngineLevel m_engineLevel = EEngineLevel.Unknown;
 
-        public EngineSettings(int index) {
-            mIndex = index;
+        public EngineSettings(int requestId) {
+            mRequestId = requestId;
         }
 
         /// <summary>
-        /// RequestId returns the index given to the constructor and never changes.
+        /// RequestId returns the id given to the constructor and never changes.
         /// </summary>
         public int RequestId {
-            get { return mIndex; }
+            get { return mRequestId; }
         }
         public ECChessEngineType EngineType {
             get { return m_engineType; }
