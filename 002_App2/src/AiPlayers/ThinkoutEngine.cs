@@ -28,8 +28,7 @@ internal partial class ThinkoutEngine : RandomAiPlayer
 	private readonly string name;
 
 	/// <summary>
-	/// isRequestPending: a request is pending; requestId: its id; legalMoves: the legal moves
-	/// when it was made.
+	/// Whether a request is pending, its id, and the legal moves when it was made.
 	/// </summary>
 	private bool isRequestPending;
 	private int requestId;
