@@ -8,7 +8,7 @@ namespace AiPlayers
     // ---------------------------
     // 走子标记
     // ---------------------------
-    internal class LastMoveDrawer : LineDrawer
+    internal class LastMoveDrawer : BoardDrawer
     {
         // ----------------------------
         // 常量
@@ -27,45 +27,44 @@ namespace AiPlayers
             public float StrokeWidth;    // 线条宽度
         }
 
-        private void DrawHighlight(BoardLayout aBoardCanvas, MChessPosition aPosition, SKColor aColor)
+        private void DrawHighlight(BoardLayout aLayout, MChessPosition aPosition, SKColor aColor)
         {
-            HighlightState val = new HighlightState()
+            HighlightState highlight = new HighlightState()
             {
                 Drawer = this,
                 Color = aColor
             };
 
-            SKPoint point = aBoardCanvas.PositionToPoint(aPosition);
+            SKPoint point = aLayout.PositionToPoint(aPosition);
             // Half the smaller cell side, so the box still fits a non-square cell.
-            float MaxSideLeng = Math.Min(aBoardCanvas.CellWidth, aBoardCanvas.CellHeight) / 2;
+            float MaxSideLeng = Math.Min(aLayout.CellWidth, aLayout.CellHeight) / 2;
             // The stroke is a tenth of that half-side, clamped to 2..6. Example: an 80×60 cell
             // gives half-side 30 and stroke 3; a 200 cell gives 10, clamped to 6.
-            val.StrokeWidth = Math.Max(2, Math.Min(MaxStrokeWidth, MaxSideLeng / 10));
-            CreatePaint(val.Color, val.StrokeWidth, SKPaintStyle.Stroke);
+            highlight.StrokeWidth = Math.Max(2, Math.Min(MaxStrokeWidth, MaxSideLeng / 10));
 
             // Arms are a fifth of the half-side. Example: a half-side of 30 gives arms of 6.
-            val.ArmLength = MaxSideLeng / 5f;
+            highlight.ArmLength = MaxSideLeng / 5f;
             // Corners are inset by the stroke width from the box edge, and the direction signs
             // turn the arms inward.
-            DrawCorner(point.X - MaxSideLeng + val.StrokeWidth, point.Y - MaxSideLeng + val.StrokeWidth, 1, 1, ref val);
-            DrawCorner(point.X + MaxSideLeng - val.StrokeWidth, point.Y - MaxSideLeng + val.StrokeWidth, -1, 1, ref val);
-            DrawCorner(point.X + MaxSideLeng - val.StrokeWidth, point.Y + MaxSideLeng - val.StrokeWidth, -1, -1, ref val);
-            DrawCorner(point.X - MaxSideLeng + val.StrokeWidth, point.Y + MaxSideLeng - val.StrokeWidth, 1, -1, ref val);
+            DrawCorner(point.X - MaxSideLeng + highlight.StrokeWidth, point.Y - MaxSideLeng + highlight.StrokeWidth, 1, 1, ref highlight);
+            DrawCorner(point.X + MaxSideLeng - highlight.StrokeWidth, point.Y - MaxSideLeng + highlight.StrokeWidth, -1, 1, ref highlight);
+            DrawCorner(point.X + MaxSideLeng - highlight.StrokeWidth, point.Y + MaxSideLeng - highlight.StrokeWidth, -1, -1, ref highlight);
+            DrawCorner(point.X - MaxSideLeng + highlight.StrokeWidth, point.Y + MaxSideLeng - highlight.StrokeWidth, 1, -1, ref highlight);
         }
 
-        internal override void Draw(BoardLayout aBoardCanvas)
+        internal override void Draw(BoardLayout aLayout)
         {
-            var move = aBoardCanvas.PendingMove;
+            var move = aLayout.PendingMove;
             // Only a valid move with both ends on the board is marked: the From square in yellow,
             // the To square in blue.
             if (move.IsVaidMove && move.From.IsOnBoard && move.To.IsOnBoard)
             {
-                DrawHighlight(aBoardCanvas, move.From, SKColors.Yellow);
-                DrawHighlight(aBoardCanvas, move.To, SKColors.Blue);
+                DrawHighlight(aLayout, move.From, SKColors.Yellow);
+                DrawHighlight(aLayout, move.To, SKColors.Blue);
             }
             
             // Runs even when nothing was queued, and then paints nothing.
-            FlushLines(aBoardCanvas.Canvas);
+            FlushLines(aLayout.Canvas);
         }
 
         private void DrawCorner(float x, float y, int dirX, int dirY, ref HighlightState aDrawing)

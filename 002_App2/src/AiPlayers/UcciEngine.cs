@@ -106,19 +106,18 @@ namespace AiPlayers
 		{
 			try
 			{
-				Player engine = this.settings.Ruleset;
-				new MMoveChess(engine.GetColor(), EMoveChessType.endEvaluate);
+				Player player = this.settings.Player;
 				if (found)
 				{
 					this.log.Infor("Got best move: " + move, null, 0L, null);
 					move = move.ToLower();
 					if (move == "draw")
 					{
-						this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.draw)];
+						this.candidateMoves = [new MMoveChess(player.GetColor(), EMoveChessType.draw)];
 					}
 					else if (move == "resign")
 					{
-						this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.giveUp)];
+						this.candidateMoves = [new MMoveChess(player.GetColor(), EMoveChessType.giveUp)];
 					}
 					else
 					{
@@ -128,9 +127,9 @@ namespace AiPlayers
 				else
 				{
 					this.log.Infor("No best move", null, 0L, null);
-					this.candidateMoves = [new MMoveChess(engine.GetColor(), EMoveChessType.cannotMove)];
+					this.candidateMoves = [new MMoveChess(player.GetColor(), EMoveChessType.cannotMove)];
 				}
-				this.settings.Ruleset.ThinkOut(this.settings.Depth, this.candidateMoves);
+				this.settings.Player.ThinkOut(this.settings.RequestId, this.candidateMoves);
 			}
 			finally
 			{
@@ -149,7 +148,7 @@ namespace AiPlayers
 			{
 				MChessPosition from = new MChessPosition(move.Substring(0, 2));
 				MChessPosition to = new MChessPosition(move.Substring(2, 2));
-				MMoveChess candidate = new MMoveChess(((Player)this.settings.Ruleset).GetColor(), from, to);
+				MMoveChess candidate = new MMoveChess(this.settings.Player.GetColor(), from, to);
 				this.candidateMoves.RemoveAll(existing => existing == candidate);
 				this.candidateMoves.Add(candidate);
 				result = true;
@@ -173,20 +172,20 @@ namespace AiPlayers
 
 		public void NotifyResult(ConsoleProcess process, OutputBuffer output)
 		{
-			if (output.Kind == SearchStage.Done)
+			if (output.Kind == OutputKind.StandardError)
 			{
 				output.TakeLine();
 				return;
 			}
-			string text = output.TakeLine();
-			if (string.IsNullOrWhiteSpace(text))
+			string line = output.TakeLine();
+			if (string.IsNullOrWhiteSpace(line))
 			{
 				return;
 			}
-			string[] parts = text.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+			string[] parts = line.Split(" ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 			if (parts.Length == 0)
 			{
-				this.log.Warn("Got empty ressponse: " + text, null, 0L, null);
+				this.log.Warn("Got empty ressponse: " + line, null, 0L, null);
 				return;
 			}
 			string keyword = parts[0];
@@ -273,7 +272,7 @@ namespace AiPlayers
 		internal bool IsTimedOut
 		{
 			// The engine counts as timed out after more than 20,000 ms without activity.
-			get { return global::System.Environment.TickCount64 - this.lastActivity > 20000L; }
+			get { return global::System.Environment.TickCount64 - this.lastActivity > IdleTimeoutSeconds * 1000L; }
 		}
 
 		internal bool IsUciOk

@@ -42,7 +42,7 @@ internal enum LoadState
 	Done = 2,
 }
 
-internal enum TurnPhase
+internal enum DownloadCommand
 {
 	Unset = 0,
 	Active = 1,
@@ -77,20 +77,20 @@ internal enum ReadState
 /// <summary>
 /// Short-backed, so any new value must stay within -32768 to 32767.
 /// </summary>
-internal enum ProtocolVersion : short
+internal enum DownloadHashKind : short
 {
-	Zero = 0,
+	None = 0,
 	Alpha = 1000,
 	Beta = 1200,
 	Gamma = 2022,
 	Delta = 5100,
 }
 
-internal enum SearchStage
+internal enum OutputKind
 {
 	Unset = 0,
-	Active = 1,
-	Done = 2,
+	StandardOutput = 1,
+	StandardError = 2,
 }
 
 internal enum TaskStatus

@@ -3,24 +3,24 @@ using CChessOpen;
 
 namespace App2 {
     internal partial class EngineSettings {
-        private readonly int mIndex;
+        private readonly int mRequestId;
         private ECChessEngineType m_engineType;
         private List<MoveRecord> mNodes;
-        private ThinkoutEngine _pikafish;
+        private ThinkoutEngine player;
         /// <summary>
         /// Starts at -1 until EngineLevel is assigned.
         /// </summary>
-        private EEngineLevel m_engineLevel = (EEngineLevel)(-1);
+        private EEngineLevel m_engineLevel = EEngineLevel.Unknown;
 
-        public EngineSettings(int index) {
-            mIndex = index;
+        public EngineSettings(int requestId) {
+            mRequestId = requestId;
         }
 
         /// <summary>
-        /// Depth returns the index given to the constructor and never changes.
+        /// RequestId returns the id given to the constructor and never changes.
         /// </summary>
-        public int Depth {
-            get { return mIndex; }
+        public int RequestId {
+            get { return mRequestId; }
         }
         public ECChessEngineType EngineType {
             get { return m_engineType; }
@@ -30,9 +30,9 @@ namespace App2 {
             get { return m_engineLevel; }
             set { m_engineLevel = value; }
         }
-        public ThinkoutEngine Ruleset {
-            get { return _pikafish; }
-            set { _pikafish = value; }
+        public ThinkoutEngine Player {
+            get { return player; }
+            set { player = value; }
         }
         /// <summary>
         /// Null until assigned.

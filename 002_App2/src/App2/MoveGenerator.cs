@@ -71,25 +71,25 @@ namespace App2
         /// <summary>
         /// 第一种王见王的判断
         /// </summary>
-        private bool Check()
+        private bool AreKingsFacing()
         {
             // Facing generals: true when both kings stand on one column with no piece between
             // them. Red's king is always in rows 0 to 2 and Black's in rows 7 to 9, so scanning
             // upward from Red covers the gap. A missing king gives false.
-            MPiece piece = _chessBoard.FindGeneral(EChessColor.Red);
-            MPiece piece2 = _chessBoard.FindGeneral(EChessColor.Black);
-            if (piece == null || piece2 == null)
+            MPiece redKing = _chessBoard.FindGeneral(EChessColor.Red);
+            MPiece blackKing = _chessBoard.FindGeneral(EChessColor.Black);
+            if (redKing == null || blackKing == null)
             {
                 return false;
             }
 
-            int column = piece.Position.Column;
-            if (column != piece2.Position.Column)
+            int column = redKing.Position.Column;
+            if (column != blackKing.Position.Column)
             {
                 return false;
             }
 
-            for (int row = piece.Row + 1; row < piece2.Row; row++)
+            for (int row = redKing.Row + 1; row < blackKing.Row; row++)
             {
                 EChessColor color = _chessBoard.GetPieceAt(row, column).Color;
                 // Empty squares carry neither colour, so only real pieces block.
@@ -144,7 +144,7 @@ namespace App2
                     try
                     {
                         _chessBoard.MovePiece(piece.Position, toPosition);
-                        if (Check() || IsInCheck(piece.Color))
+                        if (AreKingsFacing() || IsInCheck(piece.Color))
                         {
                             continue;
                         }
@@ -179,7 +179,7 @@ namespace App2
                     try
                     {
                         _chessBoard.MovePiece(piece.Position, toPosition);
-                        if (Check() || IsInCheck(piece.Color))
+                        if (AreKingsFacing() || IsInCheck(piece.Color))
                         {
                             continue;
                         }
@@ -227,7 +227,7 @@ namespace App2
                             try
                             {
                                 _chessBoard.MovePiece(piece.Position, toPosition);
-                                if (Check() || IsInCheck(piece.Color))
+                                if (AreKingsFacing() || IsInCheck(piece.Color))
                                 {
                                     continue;
                                 }
@@ -284,7 +284,7 @@ namespace App2
                     try
                     {
                         _chessBoard.MovePiece(piece.Position, toPosition);
-                        if (Check() || IsInCheck(piece.Color))
+                        if (AreKingsFacing() || IsInCheck(piece.Color))
                         {
                             continue;
                         }
@@ -308,24 +308,24 @@ namespace App2
             int column = piece.Position.Column;
             // A vertical slide keeps the rook on its column, so it cannot open a file between the
             // kings, and the facing-generals test is left out.
-            bool shouldSkipCheck = false;
+            bool shouldTestFacing = false;
             for (int sign = -1; sign < 2; sign += 2)
             {
                 int multiplier = 1;
                 // Steps outward one square at a time, with multiplier 1, 2, 3 and so on, until the
                 // helper says to stop.
-                while (GenChessMovesOfRook(sign * multiplier++, 0, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfRook(sign * multiplier++, 0, row, column, shouldTestFacing, piece))
                 {
                 }
             }
 
             // A sideways slide matters for facing generals only when the rook leaves a column the
             // kings can share, columns 3 to 5.
-            shouldSkipCheck = column > 2 && column < 6;
+            shouldTestFacing = column > 2 && column < 6;
             for (int sign = -1; sign < 2; sign += 2)
             {
                 int multiplier = 1;
-                while (GenChessMovesOfRook(0, sign * multiplier++, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfRook(0, sign * multiplier++, row, column, shouldTestFacing, piece))
                 {
                 }
             }
@@ -339,7 +339,7 @@ namespace App2
           int offsetColumn,
           int row,
           int column,
-          bool shouldSkipCheck,
+          bool shouldTestFacing,
           MPiece piece)
         {
             // Returns true only when the target was empty, so the scan continues. It stops at the
@@ -361,7 +361,7 @@ namespace App2
             try
             {
                 _chessBoard.MovePiece(piece.Position, toPosition);
-                if (shouldSkipCheck && Check())
+                if (shouldTestFacing && AreKingsFacing())
                 {
                     return toPositionPiece.IsEmpty;
                 }
@@ -388,14 +388,14 @@ namespace App2
           MChessPosition toPosition,
           int row,
           int column,
-          bool shouldSkipCheck,
+          bool shouldTestFacing,
           MPiece piece)
         {
             Push();
             try
             {
                 _chessBoard.MovePiece(piece.Position, toPosition);
-                if (shouldSkipCheck && Check())
+                if (shouldTestFacing && AreKingsFacing())
                 {
                     return;
                 }
@@ -421,7 +421,7 @@ namespace App2
           int offsetColumn,
           int row,
           int column,
-          bool shouldSkipCheck,
+          bool shouldTestFacing,
           MPiece piece)
         {
             // Non-capturing phase: the scan continues over empty squares and stops at the first
@@ -438,7 +438,7 @@ namespace App2
                 return false;
             }
 
-            GenChessMovesOfCannon(toPosition, row, column, shouldSkipCheck, piece);
+            GenChessMovesOfCannon(toPosition, row, column, shouldTestFacing, piece);
             return chess.IsEmpty;
         }
 
@@ -450,7 +450,7 @@ namespace App2
           int offsetColumn,
           int row,
           int column,
-          bool shouldSkipCheck,
+          bool shouldTestFacing,
           MPiece piece)
         {
             // Capturing phase: empty squares are skipped, and the first piece past the screen ends
@@ -469,7 +469,7 @@ namespace App2
 
             if (mPiece.Color == OpenTools.GetOpponentColor(piece.Color))
             {
-                GenChessMovesOfCannon(toPosition, row, column, shouldSkipCheck, piece);
+                GenChessMovesOfCannon(toPosition, row, column, shouldTestFacing, piece);
             }
 
             return false;
@@ -482,31 +482,31 @@ namespace App2
         {
             int row = piece.Position.Row;
             int column = piece.Position.Column;
-            bool shouldSkipCheck = false;
+            bool shouldTestFacing = false;
             for (int sign = -1; sign < 2; sign += 2)
             {
                 int multiplier = 1;
-                while (GenChessMovesOfCannon(sign * multiplier++, 0, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfCannon(sign * multiplier++, 0, row, column, shouldTestFacing, piece))
                 {
                 }
 
                 // multiplier is not reset, so this loop starts on the square just beyond the
                 // screen.
-                while (GenChessMovesOfCannonPartOfIterator(sign * multiplier++, 0, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfCannonPartOfIterator(sign * multiplier++, 0, row, column, shouldTestFacing, piece))
                 {
                 }
             }
 
             // Same column rule as for the rook.
-            shouldSkipCheck = column > 2 && column < 6;
+            shouldTestFacing = column > 2 && column < 6;
             for (int sign = -1; sign < 2; sign += 2)
             {
                 int multiplier = 1;
-                while (GenChessMovesOfCannon(0, sign * multiplier++, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfCannon(0, sign * multiplier++, row, column, shouldTestFacing, piece))
                 {
                 }
 
-                while (GenChessMovesOfCannonPartOfIterator(0, sign * multiplier++, row, column, shouldSkipCheck, piece))
+                while (GenChessMovesOfCannonPartOfIterator(0, sign * multiplier++, row, column, shouldTestFacing, piece))
                 {
                 }
             }
@@ -546,7 +546,7 @@ namespace App2
                 try
                 {
                     _chessBoard.MovePiece(piece.Position, toPosition);
-                    if (Check() || IsInCheck(piece.Color))
+                    if (AreKingsFacing() || IsInCheck(piece.Color))
                     {
                         continue;
                     }
@@ -660,7 +660,7 @@ namespace App2
             }
 
             return _chessMoveList.Any<MMoveChess>(
-                (Func<MMoveChess, bool>)(move => move == moveChess));
+                move => move == moveChess);
         }
 
         /// <summary>
@@ -678,7 +678,7 @@ namespace App2
 
             // The opponent scan reuses the shared list, so the caller's partly built list is saved
             // here and restored in finally.
-            List<MMoveChess> source = _chessMoveList.ToList<MMoveChess>();
+            List<MMoveChess> savedMoves = _chessMoveList.ToList<MMoveChess>();
             try
             {
                 // Without a king the position is (-1, -1), which no move reaches, so the answer is
@@ -690,7 +690,7 @@ namespace App2
                 {
                     EPieceType pieceType = piece.PieceType;
                     // Kings, advisors and bishops cannot reach the other palace, so they are
-                    // skipped; facing kings are covered by Check.
+                    // skipped; facing kings are covered by AreKingsFacing.
                     if (!OpenTools.IsKing(pieceType) && !OpenTools.IsAdvisor(pieceType) &&
                         !OpenTools.IsBishop(pieceType))
                     {
@@ -724,7 +724,7 @@ namespace App2
             }
             finally
             {
-                _chessMoveList = source;
+                _chessMoveList = savedMoves;
                 // The flag was on once this method passed its first test, so on is the state to
                 // restore.
                 _shouldCheckChecking = true;

@@ -31,21 +31,21 @@ namespace App2
         /// Maps a known kind to the fixed hash handed to the downloader. A kind with no entry
         /// yields an empty string, which StartDownload rejects.
         /// </summary>
-        private static string GetHash(ProtocolVersion kind)
+        private static string GetHash(DownloadHashKind kind)
         {
-            if (kind == ProtocolVersion.Alpha)
+            if (kind == DownloadHashKind.Alpha)
             {
                 return "c4f00db4f7400198df4107a1c2e816bb7a8107bc99e0c3ab4c40fe3ded213970";
             }
-            if (kind == ProtocolVersion.Beta)
+            if (kind == DownloadHashKind.Beta)
             {
                 return "c4f00db4f7400198df4107a1c2e816bb7a8107bc99e0c3ab4c40fe3ded213970";
             }
-            if (kind == ProtocolVersion.Gamma)
+            if (kind == DownloadHashKind.Gamma)
             {
                 return "1821577409C35B2B9505AC833E246376CC68A8262972100444010B57226F0940";
             }
-            if (kind == ProtocolVersion.Delta)
+            if (kind == DownloadHashKind.Delta)
             {
                 return "1bdcfc30fd8f711134ddc400c39c126a7678ed5717e9e3a320bbf4f4e4da2ed4";
             }
@@ -64,9 +64,9 @@ namespace App2
             System.Collections.Generic.List<string> arguments = new System.Collections.Generic.List<string>() {
                 request.Command.ToString().ToLowerInvariant()
             };
-            // A named hash kind takes precedence. Only with Zero is the literal Hash used, and
+            // A named hash kind takes precedence. Only with None is the literal Hash used, and
             // only when it is not empty.
-            if (request.HashKind != ProtocolVersion.Zero)
+            if (request.HashKind != DownloadHashKind.None)
             {
                 string hash = GetHash(request.HashKind);
                 if (string.IsNullOrEmpty(hash))
@@ -297,7 +297,7 @@ namespace App2
             string directory = GetCurrentExeDirectory();
             // Folders are searched in this order and the first match wins; "." is the executable's
             // own folder.
-            string[] array = new string[6] {
+            string[] folders = new string[6] {
                 ".",
                 "Tool",
                 "Tools",
@@ -305,9 +305,9 @@ namespace App2
                 "Setups",
                 "XInstaller"
             };
-            foreach (string folder in array)
+            foreach (string folder in folders)
             {
-                string candidate = System.IO.Path.Combine(directory, folder, "XInstaller.exe");
+                string candidate = System.IO.Path.Combine(directory, folder, DownloaderFileName);
                 if (System.IO.File.Exists(candidate))
                 {
                     return candidate;
@@ -322,15 +322,15 @@ namespace App2
     /// </summary>
     internal class DownloadRequest
     {
-        private ProtocolVersion hashKind;
+        private DownloadHashKind hashKind;
 
-        public TurnPhase Command
+        public DownloadCommand Command
         {
             get => command;
             set => command = value;
         }
 
-        public ProtocolVersion HashKind
+        public DownloadHashKind HashKind
         {
             get => hashKind;
             set => hashKind = value;
@@ -364,7 +364,7 @@ namespace App2
             get => reportProgress;
             set => reportProgress = value;
         }
-        private TurnPhase command = TurnPhase.Done;
+        private DownloadCommand command = DownloadCommand.Done;
         private string hash = string.Empty;
         private readonly System.Collections.Generic.List<string> servers = new System.Collections.Generic.List<string>();
         private string outputPath = string.Empty;
@@ -377,10 +377,10 @@ namespace App2
     /// </summary>
     internal class OutputBuffer
     {
-        private readonly SearchStage kind;
+        private readonly OutputKind kind;
         private System.Collections.Generic.List<string> lines = new System.Collections.Generic.List<string>();
 
-        public OutputBuffer(SearchStage kind) => this.kind = kind;
+        public OutputBuffer(OutputKind kind) => this.kind = kind;
 
         internal void AddLine(string line)
         {
@@ -411,7 +411,7 @@ namespace App2
             }
         }
 
-        public SearchStage Kind => kind;
+        public OutputKind Kind => kind;
     }
     /// <summary>
     /// Runs a console program with all three standard streams redirected. A background loop passes
@@ -446,9 +446,10 @@ namespace App2
             Arguments = appArguments;
             // The working directory defaults to the executable's own folder.
             WorkingDirectory = string.IsNullOrEmpty(appWorkingDirectory) ? System.IO.Path.GetDirectoryName(appExe) : appWorkingDirectory;
-            // Output lines are tagged SearchStage.Active and error lines SearchStage.Done.
-            outputBuffer = new OutputBuffer(SearchStage.Active);
-            errorBuffer = new OutputBuffer(SearchStage.Done);
+            // Output lines are tagged OutputKind.StandardOutput and error lines
+            // OutputKind.StandardError.
+            outputBuffer = new OutputBuffer(OutputKind.StandardOutput);
+            errorBuffer = new OutputBuffer(OutputKind.StandardError);
             process = new System.Diagnostics.Process();
             System.Diagnostics.ProcessStartInfo startInfo = process.StartInfo;
             startInfo.FileName = FileName;
@@ -501,21 +502,21 @@ namespace App2
                               listener.NotifyResult(this, errorBuffer);
                               continue;
                           }
-                          string text;
+                          string input;
                           lock (this)
                           {
-                              text = ((inputQueue.Count <= 0) ? null : inputQueue.Dequeue());
+                              input = ((inputQueue.Count <= 0) ? null : inputQueue.Dequeue());
                           }
-                          if (text != null)
+                          if (input != null)
                           {
                               // Written as given, with no line ending added; callers supply the
                               // newline the program expects.
-                              process.StandardInput.Write(text);
+                              process.StandardInput.Write(input);
                           }
                           else
                           {
                               // Pauses only when there was nothing to do.
-                              await System.Threading.Tasks.Task.Delay(10);
+                              await System.Threading.Tasks.Task.Delay(InputPollDelay);
                           }
                       }
                       catch (System.Exception ex)
