@@ -1,5 +1,5 @@
 // The library's example: logs in to a platform server, sends a few logs, and shows some helpers.
-//     dotnet run --project 001_XFoundationOpen/example -- <server address> <system code> <password>
+//     dotnet run --project XFoundationOpen/example -- <server address> <system code> <password>
 using XFoundationOpen;
 using XFoundationOpen.EnumDefine;
 using XFoundationOpen.Login;
